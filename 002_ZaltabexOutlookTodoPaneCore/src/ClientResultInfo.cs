@@ -43,9 +43,7 @@ namespace Zaltabex.OutlookTodoPane.Core
 			builder.AppendFormat("ReleaseMessage: {0}", this.ReleaseMessage == null ? "" : this.ReleaseMessage.en);
 			builder.AppendLine();
 
-			// ReleaseUrl is a ClientMessage, so this prints the type's default ToString, not a
-			// URL.
-			builder.AppendFormat("ReleaseUrl : {0}", this.ReleaseUrl);
+			builder.AppendFormat("ReleaseUrl : {0}", this.ReleaseUrl == null ? "" : this.ReleaseUrl.en);
 			builder.AppendLine();
 
 			builder.AppendFormat("LicenseMessage: {0}", this.LicenseMessage == null ? "" : this.LicenseMessage.en);

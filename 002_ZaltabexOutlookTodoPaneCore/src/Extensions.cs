@@ -17,8 +17,7 @@ namespace Zaltabex.OutlookTodoPane.Core
 				{
 					writer.WriteStartElement("NameValueItem");
 					writer.WriteAttributeString("name", key);
-					// Values are XML name-encoded, and FromXmlString does not decode them, so
-					// values with special characters do not round-trip unchanged.
+					// Values are XML name-encoded; FromXmlString decodes them again.
 					writer.WriteValue(XmlConvert.EncodeName(collection[key]));
 					writer.WriteEndElement();
 					// The whitespace between items keeps the reader from skipping the next item
@@ -46,7 +45,7 @@ namespace Zaltabex.OutlookTodoPane.Core
 					{
 						// A missing name attribute gives a null key.
 						var key = reader.GetAttribute("name");
-						var value = reader.ReadElementString();
+						var value = XmlConvert.DecodeName(reader.ReadElementString());
 						result.Add(key, value);
 					}
 				}
