@@ -77,7 +77,7 @@ namespace Zaltabex.OutlookTodoPane
                                 // Each folder is released right after its events are attached, so
                                 // only the folder left set after a failure reaches the finally
                                 // block.
-                                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                                OutlookHelper.ReleaseComObject(folder);
                                 folder = null;
                             }
                         }
@@ -95,7 +95,7 @@ namespace Zaltabex.OutlookTodoPane
             {
                 if (folder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                    OutlookHelper.ReleaseComObject(folder);
                 }
                 folder = null;
                 // Forcing a collection and waiting for finalizers lets COM references still held
@@ -103,6 +103,20 @@ namespace Zaltabex.OutlookTodoPane
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
             }
+        }
+
+        /// <summary>
+        /// Subscribes the folder's items to the handlers below. The Items object is kept in
+        /// itemsStore, since its events stop once it is collected, and a filled store makes
+        /// LoadAppointments attach only once.
+        /// </summary>
+        private void AttachToFolderItemsEvents(MAPIFolder folder)
+        {
+            Items items = folder.Items;
+            items.ItemAdd += Items_ItemAdd;
+            items.ItemChange += Items_ItemChange;
+            items.ItemRemove += Items_ItemRemove;
+            itemsStore.Add(items);
         }
 
         public void Dispose()
@@ -122,14 +136,14 @@ namespace Zaltabex.OutlookTodoPane
 
             // The item is released again here after HandleItemsEvents already released it in its
             // finally block, so it is released twice.
-            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(Item);
+            OutlookHelper.ReleaseComObject(Item);
         }
 
         private void Items_ItemAdd(object Item)
         {
             HandleItemsEvents("AppointmentItems_ItemAdd", Item);
 
-            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(Item);
+            OutlookHelper.ReleaseComObject(Item);
         }
 
         protected void HandleItemsEvents(string eventName, object Item)
@@ -163,7 +177,7 @@ namespace Zaltabex.OutlookTodoPane
             {
                 if (Item != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(Item);
+                    OutlookHelper.ReleaseComObject(Item);
                 }
             }
         }

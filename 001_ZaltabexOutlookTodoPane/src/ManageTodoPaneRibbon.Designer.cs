@@ -2,6 +2,8 @@ namespace Zaltabex.OutlookTodoPane
 {
     partial class ManageTodoPaneRibbon : Microsoft.Office.Tools.Ribbon.RibbonBase
     {
+        private System.ComponentModel.IContainer components = null;
+
         public ManageTodoPaneRibbon()
             : base(Globals.Factory.GetRibbonFactory())
         {
@@ -68,6 +70,10 @@ namespace Zaltabex.OutlookTodoPane
         }
 
         #endregion
+
+        internal Microsoft.Office.Tools.Ribbon.RibbonTab zaltabexTab;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup groupTodo;
+        internal Microsoft.Office.Tools.Ribbon.RibbonToggleButton todoBarToggleButton;
     }
 
     [System.Diagnostics.DebuggerNonUserCode]

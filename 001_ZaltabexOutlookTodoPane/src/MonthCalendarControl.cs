@@ -118,8 +118,9 @@ namespace Zaltabex.OutlookTodoPane
             this.dnCtxMenuNewApp.Text = global::Zaltabex.OutlookTodoPane.Properties.Resources.CtxMenuNewApp;
             this.dnCtxMenuNewAllDay.Text = global::Zaltabex.OutlookTodoPane.Properties.Resources.CtxMenuNewAllDay;
             this.ctxStoresMenu.Items.Clear();
-            this.dnCtxMenuNewApp.DropDown = null;
-            this.dnCtxMenuNewAllDay.DropDown = null;
+            // Mono's setter throws on null; the emptied store menu leaves both plain commands.
+            this.dnCtxMenuNewApp.DropDown = ctxStoresMenu;
+            this.dnCtxMenuNewAllDay.DropDown = ctxStoresMenu;
             var folderItems = UIUtil.GetFolderItemsContextList(SettingsStore.Instance.AppointmentFolders, Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem);
             if (folderItems.Count > 0)
             {

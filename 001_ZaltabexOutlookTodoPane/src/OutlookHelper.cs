@@ -177,11 +177,11 @@ namespace Zaltabex.OutlookTodoPane
                         }
 
                         //free COM; probably called by the 2 lines above
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(item);
+                        ReleaseComObject(item);
                         item = null;
                         if (appItem != null)
                         {
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appItem);
+                            ReleaseComObject(appItem);
                             appItem = null;
                         }
 
@@ -197,15 +197,15 @@ namespace Zaltabex.OutlookTodoPane
             {
                 if (appItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appItem);
+                    ReleaseComObject(appItem);
                 }
                 if (item != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(item);
+                    ReleaseComObject(item);
                 }
                 if (folderItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folderItems);
+                    ReleaseComObject(folderItems);
                 }
 
                 appItem = null;
@@ -283,7 +283,7 @@ namespace Zaltabex.OutlookTodoPane
                                 DebugTracer.Trace(string.Format("FindActiveAppointments[{0}] {1} - {2}", folderInfo.Name, start, end));
                                 retval.AddRange(FindActiveAppointments(folder, start, end, handleToday, maxRows));
 
-                                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                                ReleaseComObject(folder);
                                 folder = null;
                             }
                         }
@@ -333,7 +333,7 @@ namespace Zaltabex.OutlookTodoPane
                 //neugeladen werden, aber ohne Fehlermeldung.
                 if (folder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                    ReleaseComObject(folder);
                 }
                 folder = null;
 
@@ -515,7 +515,7 @@ namespace Zaltabex.OutlookTodoPane
                             if (folder != null)
                             {
                                 FindAppointmentDays(folder, start, end, retval);
-                                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                                ReleaseComObject(folder);
 
                                 folder = null;
                             }
@@ -539,7 +539,7 @@ namespace Zaltabex.OutlookTodoPane
                 //neugeladen werden, aber ohne Fehlermeldung.
                 if (folder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                    ReleaseComObject(folder);
                 }
                 folder = null;
 
@@ -671,12 +671,12 @@ namespace Zaltabex.OutlookTodoPane
                         //free unused COM Object
                         if (aItem != null)
                         {
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(aItem);
+                            ReleaseComObject(aItem);
                             aItem = null;
                         }
                         if (item != null)
                         {
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(item);
+                            ReleaseComObject(item);
                             item = null;
                         }
 
@@ -693,15 +693,15 @@ namespace Zaltabex.OutlookTodoPane
                 //free COM
                 if (aItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(aItem);
+                    ReleaseComObject(aItem);
                 }
                 if (item != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(item);
+                    ReleaseComObject(item);
                 }
                 if (folderItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folderItems);
+                    ReleaseComObject(folderItems);
                 }
 
                 aItem = null;
@@ -763,7 +763,7 @@ namespace Zaltabex.OutlookTodoPane
 
                                         //Appointment erstellen               
                                         appItem.Close(OlInspectorClose.olDiscard);
-                                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appItem);
+                                        ReleaseComObject(appItem);
                                         appItem = null;
                                         GC.Collect();
 
@@ -789,15 +789,15 @@ namespace Zaltabex.OutlookTodoPane
             {
                 if (rPattern != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(rPattern);
+                    ReleaseComObject(rPattern);
                 }
                 if (appItem2 != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appItem2);
+                    ReleaseComObject(appItem2);
                 }
                 if (appItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appItem);
+                    ReleaseComObject(appItem);
                 }
 
                 rPattern = null;
@@ -837,7 +837,7 @@ namespace Zaltabex.OutlookTodoPane
                     }
                     // Views that are not calendar views are released right away. The chosen one is
                     // kept and released in finally.
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(view);
+                    ReleaseComObject(view);
                 }
 
                 // If the folder has no calendar view, objView stays null, the following calls
@@ -855,15 +855,15 @@ namespace Zaltabex.OutlookTodoPane
                 //free COM Objects
                 if (objView != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(objView);
+                    ReleaseComObject(objView);
                 }
                 if (firstExplorer != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(firstExplorer);
+                    ReleaseComObject(firstExplorer);
                 }
                 if (viewCollection != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(viewCollection);
+                    ReleaseComObject(viewCollection);
                 }
 
                 objView = null;
@@ -939,15 +939,15 @@ namespace Zaltabex.OutlookTodoPane
             {
                 if (appItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appItem);
+                    ReleaseComObject(appItem);
                 }
                 if (appItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appItems);
+                    ReleaseComObject(appItems);
                 }
                 if (folder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                    ReleaseComObject(folder);
                 }
 
                 appItem = null;
@@ -1005,15 +1005,15 @@ namespace Zaltabex.OutlookTodoPane
                 //free COM Objects
                 if (mailItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(mailItem);
+                    ReleaseComObject(mailItem);
                 }
                 if (selectedItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(selectedItems);
+                    ReleaseComObject(selectedItems);
                 }
                 if (outlookExplorer != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(outlookExplorer);
+                    ReleaseComObject(outlookExplorer);
                 }
 
                 mailItem = null;
@@ -1059,7 +1059,7 @@ namespace Zaltabex.OutlookTodoPane
                 //free COM Objects
                 if (folderItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folderItems);
+                    ReleaseComObject(folderItems);
                 }
 
                 folderItems = null;
@@ -1203,7 +1203,7 @@ namespace Zaltabex.OutlookTodoPane
                 {
                     if (folder != null)
                     {
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                        ReleaseComObject(folder);
                     }
                     folder = null;
                     // The root folder is released before it is replaced, so only the to-do folder
@@ -1315,7 +1315,7 @@ namespace Zaltabex.OutlookTodoPane
 
                             SimpleTask task = new SimpleTask(folderItem.FolderColor , folder.StoreID, folder.EntryID, entryId, subject, createDate, lastModified, messageClass, duedate, duration, complete, categories);
                             items.Add(task);
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(nextRow);
+                            ReleaseComObject(nextRow);
                             nextRow = null;
 
                             DebugTracer.Trace(string.Format("{0}: {1}", task.DueDate, task.Subject));
@@ -1332,7 +1332,7 @@ namespace Zaltabex.OutlookTodoPane
                 //free COM
                 if (table != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(table);
+                    ReleaseComObject(table);
                 }
 
                 table = null;
@@ -1340,7 +1340,7 @@ namespace Zaltabex.OutlookTodoPane
 
                 if (folder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                    ReleaseComObject(folder);
                 }
 
                 folder = null;
@@ -1388,7 +1388,7 @@ namespace Zaltabex.OutlookTodoPane
 
                             SimpleTask task = new SimpleTask(Color.White , folder.StoreID, folder.EntryID, nextRow[1], nextRow[2], nextRow[3], nextRow[4], nextRow[5], nextRow[6], nextRow[7], nextRow[8], messageClass);
                             items.Add(task);
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(nextRow);
+                            ReleaseComObject(nextRow);
                             nextRow = null;
                         }
                     }
@@ -1403,7 +1403,7 @@ namespace Zaltabex.OutlookTodoPane
                 //free COM
                 if (table != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(table);
+                    ReleaseComObject(table);
                 }
 
                 table = null;
@@ -1426,7 +1426,7 @@ namespace Zaltabex.OutlookTodoPane
             {
                 MailItem o = (Globals.ThisAddIn.Application.Session.GetItemFromID(test1, folder.StoreID) as MailItem);
                 string test3 = o.TaskSubject;
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(o);
+                ReleaseComObject(o);
             }
         }
 
@@ -1485,7 +1485,7 @@ namespace Zaltabex.OutlookTodoPane
                 //free COM
                 if (folder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                    ReleaseComObject(folder);
                 }
 
                 folder = null;
@@ -1518,7 +1518,7 @@ namespace Zaltabex.OutlookTodoPane
                     if (tItem != null)
                     {
                         retval = tItem.Categories;
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tItem);
+                        ReleaseComObject(tItem);
                         tItem = null;
                     }
                 }
@@ -1528,7 +1528,7 @@ namespace Zaltabex.OutlookTodoPane
                     if (mItem != null)
                     {
                         retval = mItem.Categories;
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(mItem);
+                        ReleaseComObject(mItem);
                         mItem = null;
                     }
                 }
@@ -1564,7 +1564,7 @@ namespace Zaltabex.OutlookTodoPane
                     if (tItem != null)
                     {
                         tItem.Display();
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tItem);
+                        ReleaseComObject(tItem);
                         tItem = null;
                     }
                 }
@@ -1574,7 +1574,7 @@ namespace Zaltabex.OutlookTodoPane
                     if (mItem != null)
                     {
                         mItem.Display();
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(mItem);
+                        ReleaseComObject(mItem);
                         mItem = null;
                     }
                 }
@@ -1620,7 +1620,7 @@ namespace Zaltabex.OutlookTodoPane
                 {
                     if (mItem != null)
                     {
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(mItem);
+                        ReleaseComObject(mItem);
                     }
                     mItem = null;
 
@@ -1674,11 +1674,11 @@ namespace Zaltabex.OutlookTodoPane
             {
                 if (mItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(mItem);
+                    ReleaseComObject(mItem);
                 }
                 if(tItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tItem);
+                    ReleaseComObject(tItem);
                 }
 
                 mItem = null;
@@ -1707,7 +1707,7 @@ namespace Zaltabex.OutlookTodoPane
                     {
                         tItem.MarkComplete();
                         tItem.Save();
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tItem);
+                        ReleaseComObject(tItem);
                         tItem = null;
                         retVal = true;
                     }
@@ -1721,7 +1721,7 @@ namespace Zaltabex.OutlookTodoPane
                         // Both are saved at once.
                         mItem.MarkAsTask(OlMarkInterval.olMarkComplete);
                         mItem.Save();
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(mItem);
+                        ReleaseComObject(mItem);
                         mItem = null;
                         retVal = true;
                     }
@@ -1784,15 +1784,15 @@ namespace Zaltabex.OutlookTodoPane
             {
                 if (tItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(tItem);
+                    ReleaseComObject(tItem);
                 }
                 if (appItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appItems);
+                    ReleaseComObject(appItems);
                 }
                 if (folder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                    ReleaseComObject(folder);
                 }
 
                 tItem = null;
@@ -1967,7 +1967,7 @@ namespace Zaltabex.OutlookTodoPane
                     if (appInfo != null)
                     {
                         appInfo.Delete();
-                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appInfo);
+                        ReleaseComObject(appInfo);
                         appInfo = null;
                     }
                 }
@@ -1982,11 +1982,11 @@ namespace Zaltabex.OutlookTodoPane
             {
                 if (appInfo != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appInfo);
+                    ReleaseComObject(appInfo);
                 }
                 if (folder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                    ReleaseComObject(folder);
                 }
 
                 appInfo = null;
@@ -2037,7 +2037,7 @@ namespace Zaltabex.OutlookTodoPane
                 appInfo.Subject = subject + " " + OutlookHelper.C_DEMOTAG;
                 appInfo.AllDayEvent = allDayEvent;
                 appInfo.Save();
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appInfo);
+                ReleaseComObject(appInfo);
                 appInfo = null;
 
                 return x;
@@ -2046,7 +2046,7 @@ namespace Zaltabex.OutlookTodoPane
             {
                 if (appInfo != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(appInfo);
+                    ReleaseComObject(appInfo);
                 }
                 appInfo = null;
                 throw;
@@ -2111,11 +2111,11 @@ namespace Zaltabex.OutlookTodoPane
                 //free datafolder
                 if (folderItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folderItems);
+                    ReleaseComObject(folderItems);
                 }
                 if (folder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(folder);
+                    ReleaseComObject(folder);
                 }
 
                 folderItems = null;
@@ -2165,9 +2165,9 @@ namespace Zaltabex.OutlookTodoPane
         {
             try
             {
-                // Null is ignored, and a failing release is only logged, so cleanup code can call
-                // this freely.
-                if (o != null)
+                // Null and objects that are not COM objects are ignored, and a failing release is
+                // only logged, so cleanup code can call this freely.
+                if (o != null && System.Runtime.InteropServices.Marshal.IsComObject(o))
                 {
                     // Free unreferenced COM Object
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(o);

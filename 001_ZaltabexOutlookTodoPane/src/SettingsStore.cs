@@ -12,7 +12,6 @@ using System.Globalization;
 using System.Reflection;
 using System.Text;
 using System.Threading;
-using DevExpress.Data;
 
 namespace Zaltabex.OutlookTodoPane
 {

@@ -288,7 +288,7 @@ namespace Zaltabex.OutlookTodoPane
                 if (Parent != null && Parent.Parent != null)
                 {
                     if (Parent.Parent is TasksListControl list)
-                        list.Controls.Remove(this);
+                        Parent.Controls.Remove(this);
                     else
                         DebugTracer.Trace("parent object is not a TasksListControl");
                 }

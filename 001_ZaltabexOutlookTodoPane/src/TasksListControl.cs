@@ -9,7 +9,6 @@ using DevExpress.XtraEditors.Controls;
 using Microsoft.Office.Interop.Outlook;
 using Zaltabex.OutlookTodoPane.Core;
 using Zaltabex.OutlookTodoPane.Util;
-using Zaltabex.OutlookTodoPane.Util.Interfaces;
 using Exception = System.Exception;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
@@ -199,6 +198,20 @@ namespace Zaltabex.OutlookTodoPane
             }
         }
 
+        /// <summary>
+        /// Subscribes the folder's items to the handlers below. The Items object is kept in
+        /// itemsStore, since its events stop once it is collected, and a filled store makes
+        /// LoadTasks attach only once.
+        /// </summary>
+        private void AttachToFolderItemsEvents(MAPIFolder folder)
+        {
+            Items items = folder.Items;
+            items.ItemAdd += Items_ItemAdd;
+            items.ItemChange += Items_ItemChange;
+            items.ItemRemove += Items_ItemRemove;
+            itemsStore.Add(items);
+        }
+
         private void Items_ItemRemove()
         {
             HandleItemsEvents("TaskItems_ItemRemove", null);
@@ -233,7 +246,7 @@ namespace Zaltabex.OutlookTodoPane
             }
             finally
             {
-                if (Item != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(Item);
+                if (Item != null) OutlookHelper.ReleaseComObject(Item);
             }
         }
 

@@ -43,7 +43,7 @@ namespace Zaltabex.OutlookTodoPane
                         }
                     }
                     if (fldr != null)
-                        Marshal.FinalReleaseComObject(fldr);
+                        OutlookHelper.ReleaseComObject(fldr);
                     fldr = null;
                 }
             }
@@ -56,7 +56,7 @@ namespace Zaltabex.OutlookTodoPane
             finally
             {
                 if (fldr != null)
-                    Marshal.FinalReleaseComObject(fldr);
+                    OutlookHelper.ReleaseComObject(fldr);
                 fldr = null;
                 GC.Collect();
             }

@@ -31,6 +31,16 @@ namespace Zaltabex.OutlookTodoPane.Settings
         public Microsoft.Office.Interop.Outlook.OlItemType FolderItemsType { get; set; }
 
         /// <summary>
+        /// Default folder type of the shared-folder picker.
+        /// </summary>
+        protected virtual Microsoft.Office.Interop.Outlook.OlDefaultFolders SharedFolderType => Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderCalendar;
+
+        /// <summary>
+        /// Whether the add button offers the shared-folder entry.
+        /// </summary>
+        protected virtual bool AllowSharedFolders => this.FolderItemsType == Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="OutlookFolderChooser"/> class.
         /// </summary>
         public OutlookFolderChooser()
@@ -48,9 +58,9 @@ namespace Zaltabex.OutlookTodoPane.Settings
             this.btnAdd.DropDownControl = this.menu;
             this.btnAdd.Click += this.btnAdd_Click;
 
-            // Only calendar mode gets the shared-folder entry. Each menu item is wired to the same
-            // handler, which tells the actions apart by sender.
-            if (this.FolderItemsType == Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem)
+            // Only calendar mode (or a FolderChooser) gets the shared-folder entry. Each menu item
+            // is wired to the same handler, which tells the actions apart by sender.
+            if (this.AllowSharedFolders)
             {
                 // Calender Item
                 this.btnAdd.DropDownArrowStyle = DropDownArrowStyle.Default;
@@ -82,28 +92,8 @@ namespace Zaltabex.OutlookTodoPane.Settings
                 var folder = Globals.ThisAddIn.Application.Session.PickFolder() as Microsoft.Office.Interop.Outlook.MAPIFolder;
                 try
                 {
-                    if (folder != null)
+                    if (folder != null && this.CheckFolder(folder))
                     {
-                        // Task mode accepts task and mail folders; every other mode accepts only
-                        // appointment folders. A refused folder shows a message and is not added.
-                        if ((this.FolderItemsType == Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem &&
-                            folder.DefaultItemType != Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem &&
-                            folder.DefaultItemType != Microsoft.Office.Interop.Outlook.OlItemType.olMailItem) ||
-                            (this.FolderItemsType != Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem &&
-                            folder.DefaultItemType != Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem))
-                        {
-                            if (this.FolderItemsType == Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem)
-                            {
-                                MessageBox.Show(Properties.Resources.ThisFolderIsNotAValidTaskfolder, "Invalid Folder", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                return;
-                            }
-                            else
-                            {
-                                MessageBox.Show(Properties.Resources.ThisFolderIsNotAValidAppointmentFolder, "Invalid Folder", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                return;
-                            }
-                        }
-
                         this.AddItemToListView(folder);
                     }
                 }
@@ -111,9 +101,9 @@ namespace Zaltabex.OutlookTodoPane.Settings
                 {
                     if (folder != null)
                     {
-                        // Runs on every path, including the early returns after a refusal, so the
-                        // picked folder's COM reference is always released.
-                        Marshal.ReleaseComObject(folder);
+                        // Runs on every path, including a refusal, so the picked folder's COM
+                        // reference is always released.
+                        OutlookHelper.ReleaseComObject(folder);
                     }
                 }
             }
@@ -121,7 +111,7 @@ namespace Zaltabex.OutlookTodoPane.Settings
             {
                 using (var dlg = new Controls.Settings.SharedFolderPicker())
                 {
-                    dlg.SharedFolderType = Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderCalendar;
+                    dlg.SharedFolderType = this.SharedFolderType;
                     // Owning the dialog by the hosting form keeps it modal over the settings
                     // window.
                     var rst = dlg.ShowDialog(this.FindForm());
@@ -138,6 +128,34 @@ namespace Zaltabex.OutlookTodoPane.Settings
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Checks a picked folder before it is added. Task mode accepts task and mail folders;
+        /// every other mode accepts only appointment folders. A refused folder shows a message and
+        /// is not added.
+        /// </summary>
+        protected virtual bool CheckFolder(Microsoft.Office.Interop.Outlook.MAPIFolder folder)
+        {
+            if ((this.FolderItemsType == Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem &&
+                folder.DefaultItemType != Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem &&
+                folder.DefaultItemType != Microsoft.Office.Interop.Outlook.OlItemType.olMailItem) ||
+                (this.FolderItemsType != Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem &&
+                folder.DefaultItemType != Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem))
+            {
+                if (this.FolderItemsType == Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem)
+                {
+                    MessageBox.Show(Properties.Resources.ThisFolderIsNotAValidTaskfolder, "Invalid Folder", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
+                else
+                {
+                    MessageBox.Show(Properties.Resources.ThisFolderIsNotAValidAppointmentFolder, "Invalid Folder", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
+            }
+
+            return true;
         }
 
         private void FolderList_DoubleClick(object sender, EventArgs e)
@@ -190,7 +208,7 @@ namespace Zaltabex.OutlookTodoPane.Settings
             {
                 if (folder != null)
                 {
-                    Marshal.ReleaseComObject(folder);
+                    OutlookHelper.ReleaseComObject(folder);
                 }
             }
         }

@@ -1,7 +1,5 @@
 using DevExpress.XtraEditors;
 using Zaltabex.OutlookTodoPane.Business;
-using Zaltabex.OutlookTodoPane.Localization;
-using Zaltabex.OutlookTodoPane.Requests;
 using Zaltabex.OutlookTodoPane.Util;
 using System;
 using System.Diagnostics;
