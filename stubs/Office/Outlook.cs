@@ -11,7 +11,7 @@ namespace Microsoft.Office.Interop.Outlook
     public enum OlBusyStatus { olFree = 0, olTentative = 1, olBusy = 2, olOutOfOffice = 3 }
     public enum OlTableContents { olUserItems = 0 }
     public enum OlMarkInterval { olMarkComplete = 5 }
-    public enum OlInspectorClose { olSave = 0, olDiscard = 1 }
+    public enum OlInspectorClose { olDiscard = 1 }
     public enum OlNavigationModuleType { olModuleCalendar = 1 }
     public enum OlObjectClass { olRow = 121 }
     public enum OlCategoryColor

@@ -124,7 +124,7 @@ namespace Microsoft.Office.Interop.Outlook
             var subject = new TextBox { Dock = DockStyle.Top, Text = item.Subject };
             var save = new Button { Dock = DockStyle.Bottom, Text = "Save && Close", Height = 30 };
             save.Click += (s, e) => { item.Subject = subject.Text; item.Save(); form.Close(); };
-            form.Controls.Add(new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Text = item.Fields });
+            form.Controls.Add(new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, TabStop = false, ScrollBars = ScrollBars.Vertical, Text = item.Fields });
             form.Controls.Add(save);
             form.Controls.Add(subject);
             open[item] = form;

@@ -252,11 +252,8 @@ namespace Microsoft.Office.Interop.Outlook
             OutlookWindows.Display(this, Modal is bool b && b);
         }
 
-        public void Close(OlInspectorClose SaveMode)
-        {
-            if (SaveMode == OlInspectorClose.olSave) Save();
-            OutlookWindows.CloseDisplay(this);
-        }
+        /// <summary>Only olDiscard is asked for: the item's window closes, unsaved changes are dropped.</summary>
+        public void Close(OlInspectorClose SaveMode) => OutlookWindows.CloseDisplay(this);
 
         internal static string Text(DateTime? d) => d?.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture) ?? "none";
     }

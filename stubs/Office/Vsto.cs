@@ -3,7 +3,6 @@
 // when Outlook loads an add-in; a custom task pane brings its own frame (title, close button, resize
 // grip) that the host docks in its window.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -14,27 +13,22 @@ using Microsoft.Office.Tools.Ribbon;
 namespace Microsoft.Office.Core
 {
     public enum RibbonControlSize { RibbonControlSizeLarge = 1 }
-    public enum MsoCTPDockPosition { msoCTPDockPositionLeft = 0, msoCTPDockPositionRight = 2 }
+    public enum MsoCTPDockPosition { msoCTPDockPositionRight = 2 }
 }
 
 namespace Microsoft.Office.Tools
 {
-    public sealed class CustomTaskPaneCollection : IEnumerable<CustomTaskPane>
+    public sealed class CustomTaskPaneCollection
     {
-        readonly List<CustomTaskPane> panes = new List<CustomTaskPane>();
         readonly Control host;
         internal CustomTaskPaneCollection(Control host) { this.host = host; }
 
         public CustomTaskPane Add(UserControl control, string title)
         {
             var pane = new CustomTaskPane(control, title);
-            panes.Add(pane);
             host?.Controls.Add(pane.Frame);
             return pane;
         }
-
-        public IEnumerator<CustomTaskPane> GetEnumerator() => panes.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => panes.GetEnumerator();
     }
 
     public sealed class CustomTaskPane
@@ -88,7 +82,7 @@ namespace Microsoft.Office.Tools
             set
             {
                 dock = value;
-                bool left = value == Core.MsoCTPDockPosition.msoCTPDockPositionLeft;
+                bool left = value != Core.MsoCTPDockPosition.msoCTPDockPositionRight;
                 Frame.Dock = left ? DockStyle.Left : DockStyle.Right;
                 grip.Dock = left ? DockStyle.Right : DockStyle.Left;
             }
@@ -101,11 +95,7 @@ namespace Microsoft.Office.Tools.Ribbon
     public interface IRibbonExtension { }
     public delegate void RibbonControlEventHandler(object sender, RibbonControlEventArgs e);
     public delegate void RibbonUIEventHandler(object sender, RibbonUIEventArgs e);
-    public class RibbonControlEventArgs : EventArgs
-    {
-        internal RibbonControlEventArgs(RibbonControl control) { Control = control; }
-        public RibbonControl Control { get; }
-    }
+    public class RibbonControlEventArgs : EventArgs { }
     public class RibbonUIEventArgs : EventArgs { }
     public enum RibbonControlIdType { Office = 1 }
     public sealed class RibbonControlId
@@ -113,10 +103,10 @@ namespace Microsoft.Office.Tools.Ribbon
         public RibbonControlIdType ControlIdType { get; set; }
         public string OfficeId { get; set; }
     }
+    /// <summary>Where a group goes among Office's own; the host shows the add-in's groups only.</summary>
     public sealed class RibbonPosition
     {
-        internal string After;
-        public RibbonPosition AfterOfficeId(string officeId) => new RibbonPosition { After = officeId };
+        public RibbonPosition AfterOfficeId(string officeId) => new RibbonPosition();
     }
 
     public sealed class RibbonFactory
@@ -173,7 +163,7 @@ namespace Microsoft.Office.Tools.Ribbon
         internal void PerformClick()
         {
             Checked = !Checked;
-            Click?.Invoke(this, new RibbonControlEventArgs(this));
+            Click?.Invoke(this, new RibbonControlEventArgs());
         }
     }
 

@@ -32,7 +32,7 @@ namespace OutlookHost
             var runtime = new AddInRuntime(app, window.Content);
             runtime.Start(typeof(Zaltabex.OutlookTodoPane.ThisAddIn));
             window.ShowRibbons(runtime.Ribbons);
-            window.FormClosed += (s, e) => runtime.Shutdown();
+            window.FormClosed += (s, e) => { runtime.Shutdown(); Console.WriteLine("OutlookHost: add-in shut down"); };
             System.Windows.Forms.Application.Run(window);
             return 0;
         }
@@ -99,11 +99,13 @@ namespace OutlookHost
                     {
                         var button = new CheckBox
                         {
-                            Appearance = Appearance.Button, AutoCheck = false, Checked = toggle.Checked, Text = toggle.Label, Image = toggle.ShowImage ? toggle.Image : null,
+                            Appearance = Appearance.Button, AutoCheck = false, Text = toggle.Label, Image = toggle.ShowImage ? toggle.Image : null,
                             TextImageRelation = TextImageRelation.ImageAboveText, Bounds = new Rectangle(box.Width - 14, 16, 90, 62)
                         };
+                        EventHandler show = (s, e) => { button.Checked = toggle.Checked; button.BackColor = toggle.Checked ? Color.FromArgb(197, 222, 245) : SystemColors.Control; };
+                        show(null, null);
                         button.Click += (s, e) => toggle.PerformClick();
-                        toggle.CheckedChanged += (s, e) => button.Checked = toggle.Checked;
+                        toggle.CheckedChanged += show;
                         tips.SetToolTip(button, toggle.ScreenTip + "\n" + toggle.Description);
                         box.Controls.Add(button);
                         box.Width += 96;

@@ -6,9 +6,11 @@ using System.IO;
 using System.Linq;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Win32;
+using System.Windows.Forms;
 using Xunit;
 using Zaltabex.OutlookTodoPane;
 using Zaltabex.OutlookTodoPane.Business;
+using Zaltabex.OutlookTodoPane.Controls.Settings;
 using Zaltabex.OutlookTodoPane.Properties;
 
 namespace Zaltabex.OutlookTodoPane.Tests.AddIn
@@ -31,6 +33,7 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
             string file = Path.Combine(Path.GetTempPath(), "listrules-" + Guid.NewGuid() + ".xml");
             File.WriteAllText(file, xml);
             var app = new ApplicationClass(file);
+            File.Delete(file);
             var runtime = new Microsoft.Office.Tools.Outlook.AddInRuntime(app);
             Globals.ThisAddIn = new ThisAddIn(runtime, runtime) { Application = app };
             return app;
@@ -178,6 +181,29 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
 
             Assert.Equal(new[] { "One", "Two", "Three" }, appointments.Select(a => a.Subject));
             Assert.Equal(new[] { "A", "B" }, tasks.Select(t => t.Subject).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void TaskFolderChooser_LoadsAndSavesTheTaskFoldersThroughTheSharedChooser()
+        {
+            var settings = SettingsStore.Instance;
+            var oldFolders = settings.TaskFolders;
+            try
+            {
+                settings.TaskFolders = new List<OutlookFolderItem> { new OutlookFolderItem("Tasks", "e1", "s1", Color.Green) };
+                using (var form = new Form())
+                {
+                    var chooser = new TaskFolderChooser();
+                    form.Controls.Add(chooser);
+                    form.Show();
+                    Assert.Equal("Tasks", Assert.Single(chooser.GetSelectedFolders()).Name);
+
+                    settings.TaskFolders = null;
+                    chooser.SaveSettings();
+                    Assert.Equal("Tasks", Assert.Single(settings.TaskFolders).Name);
+                }
+            }
+            finally { settings.TaskFolders = oldFolders; }
         }
 
         [Fact]
