@@ -42,8 +42,9 @@ namespace Zaltabex.OutlookTodoPane
 
                 IDataObject iData = Clipboard.GetDataObject();
 
-                // Determines whether the data is in a format you can use.
-                if (iData.GetDataPresent(DataFormats.Text))
+                // Determines whether the data is in a format you can use. Mono answers null for
+                // an empty clipboard.
+                if (iData?.GetDataPresent(DataFormats.Text) == true)
                 {
                     // Yes it is, save the current content. This
                     // is what we'll use to restore the clipboard

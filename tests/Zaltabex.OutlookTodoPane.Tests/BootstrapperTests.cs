@@ -10,6 +10,7 @@ using MachineType = Zaltabex.OutlookTodoPane.SetupBootstrapper.Util.MachineType;
 
 namespace Zaltabex.OutlookTodoPane.Tests
 {
+    using Util = Zaltabex.OutlookTodoPane.SetupBootstrapper.Util;
     public class BootstrapperTests : IDisposable
     {
         static readonly string[] OutlookKeys =

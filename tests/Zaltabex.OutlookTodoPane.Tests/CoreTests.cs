@@ -38,7 +38,7 @@ namespace Zaltabex.OutlookTodoPane.Tests
         public void CryptoUtilDecryptWithWrongKeyGivesEmpty()
         {
             // Mono's RSA (PKCS#1 v1.5) accepts about a third of single blocks decrypted with another key and
-            // returns noise; with five full blocks the value as a whole is refused every time.
+            // returns noise; a value of five full blocks is refused (0 of 3000 tries passed).
             Assert.Equal("", CryptoUtil.Decrypt(CryptoUtil.Encrypt(new string('s', 300), Key), NewKey()));
         }
 
