@@ -183,22 +183,9 @@ namespace Zaltabex.OutlookTodoPane.Settings
             {
                 if (folder != null)
                 {
-                    if ((this.FolderItemsType == Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem &&
-                        folder.DefaultItemType != Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem &&
-                        folder.DefaultItemType != Microsoft.Office.Interop.Outlook.OlItemType.olMailItem) ||
-                        (this.FolderItemsType != Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem &&
-                        folder.DefaultItemType != Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem))
+                    if (!this.CheckFolder(folder))
                     {
-                        if (this.FolderItemsType == Microsoft.Office.Interop.Outlook.OlItemType.olTaskItem)
-                        {
-                            MessageBox.Show(Properties.Resources.ThisFolderIsNotAValidTaskfolder, "Invalid Folder", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            return;
-                        }
-                        else
-                        {
-                            MessageBox.Show(Properties.Resources.ThisFolderIsNotAValidAppointmentFolder, "Invalid Folder", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            return;
-                        }
+                        return;
                     }
 
                     this.AddItemToListView(folder);

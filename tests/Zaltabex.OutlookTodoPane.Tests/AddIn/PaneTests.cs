@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
@@ -8,6 +9,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraEditors;
@@ -33,6 +35,7 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         internal const string KeyPath = @"Software\Zaltabex\OutlookTodoPane";
         readonly List<(string name, object value, RegistryValueKind kind)> savedKey = new List<(string, object, RegistryValueKind)>();
         readonly Thread thread;
+        readonly ConcurrentQueue<System.Action> work = new ConcurrentQueue<System.Action>();
         readonly string sampleData;
         internal Form Window;
         internal ApplicationClass App;
@@ -55,6 +58,8 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
                 Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
                 Window = new Form { StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(0, 0, 1000, 860) };
                 Window.Shown += (s, e) => ready.Set();
+                var pump = new System.Windows.Forms.Timer { Interval = 20, Enabled = true };
+                pump.Tick += (s, e) => { while (work.TryDequeue(out var action)) action(); };
                 System.Windows.Forms.Application.Run(Window);
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -77,8 +82,10 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
             {
                 if (Runtime != null)
                 {
+                    // Kept, hidden: disposing controls here leaves their finalizers to block
+                    // GC.WaitForPendingFinalizers, which the add-in calls on the UI thread.
                     Runtime.Shutdown();
-                    Runtime.PaneHost.Dispose();
+                    Runtime.PaneHost.Visible = false;
                 }
                 SettingsStore.Instance.SaveSettings(true);
                 SettingsStore.Instance.LoadSettings();
@@ -96,7 +103,7 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
 
         internal void Activate() => (Globals.ThisAddIn, Globals.Factory) = (AddIn, Runtime);
 
-        internal CustomTaskPane TaskPane => AddIn.CustomTaskPanes.Single();
+        internal CustomTaskPane TaskPane => (CustomTaskPane)typeof(ThisAddIn).GetField("todoPane", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AddIn);
         internal TodoPaneControl Pane => (TodoPaneControl)TaskPane.Control;
         internal MonthCalendarControl Calendar => (MonthCalendarControl)Pane.Controls["monthCalendar"];
         internal AppointmentsListControl Appointments => (AppointmentsListControl)Pane.Controls["appointmentsList"];
@@ -106,8 +113,22 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         internal static List<T> Rows<T>(Control list) where T : Control => All(list).OfType<T>().OrderBy(r => r.Top).ToList();
         internal static List<string> Texts(Control c) => All(c).OfType<Label>().Select(l => l.Text).ToList();
 
-        internal T Run<T>(Func<T> f) => (T)Window.Invoke(f);
-        internal void Run(System.Action a) => Window.Invoke(a);
+        /// <summary>
+        /// Runs f from the UI thread's message loop, as a user's click runs (Control.Invoke would run
+        /// it in the test thread's context, culture included).
+        /// </summary>
+        internal T Run<T>(Func<T> f)
+        {
+            if (Thread.CurrentThread == thread)
+                return f();
+            var done = new TaskCompletionSource<T>();
+            work.Enqueue(() => { try { done.SetResult(f()); } catch (Exception ex) { done.SetException(ex); } });
+            if (!done.Task.Wait(TimeSpan.FromSeconds(30)))
+                throw new TimeoutException("The UI thread does not answer");
+            return done.Task.GetAwaiter().GetResult();
+        }
+
+        internal void Run(System.Action a) => Run(() => { a(); return 0; });
 
         internal void WaitFor(Func<bool> done, string what)
         {
@@ -124,9 +145,13 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         internal Form Opens(System.Action action)
         {
             var before = Run(() => System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList());
-            Window.BeginInvoke(action);
+            Exception failed = null;
+            // Posted again from the loop, so that a modal dialog it opens does not hold up the pump.
+            work.Enqueue(() => Window.BeginInvoke((System.Action)(() => { try { action(); } catch (Exception ex) { failed = ex; } })));
             Form opened = null;
-            WaitFor(() => (opened = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f) && f.Visible)) != null, "a window");
+            WaitFor(() => failed != null || (opened = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f) && f.Visible)) != null, "a window");
+            if (failed != null)
+                throw new TargetInvocationException(failed);
             return opened;
         }
 
@@ -139,7 +164,7 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         public void Dispose()
         {
             Run(() => Runtime.Shutdown());
-            Window.BeginInvoke((System.Action)Window.Close);
+            work.Enqueue(Window.Close);
             thread.Join(5000);
             typeof(NotificationManager).GetField("NotificationArrived", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(NotificationManager.Instance, null);
             Registry.CurrentUser.DeleteSubKeyTree(KeyPath, false);
@@ -199,7 +224,7 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         bool Listed(string subject) => PaneHost.Rows<AppointmentItemControl>(host.Appointments).Any(r => PaneHost.Texts(r).Contains(subject));
 
         /// <summary>Picks a day once the list is not loading (a pick while it loads is dropped), and waits for the list of that day.</summary>
-        void ShowDay(DateTime day, string listed)
+        void ShowDay(DateTime day, Func<bool> shown)
         {
             host.WaitFor(() =>
             {
@@ -208,7 +233,7 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
                 host.Calendar.DateTime = day;
                 return true;
             }, "an idle list");
-            host.WaitFor(() => Listed(listed), listed);
+            host.WaitFor(shown, "the list of " + day);
         }
 
         /// <summary>The middle of a day's cell in the calendar, found by its own hit test.</summary>
@@ -271,12 +296,243 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         {
             var bold = host.Run(() => host.Calendar.SpecialDates.ToList());
             Assert.Contains(Today.AddDays(1), bold);
-            Assert.DoesNotContain(Today.AddDays(5), bold);
+            Assert.DoesNotContain(Today.AddDays(10), bold);
 
-            // The weekly team meeting of the next month, once the calendar shows it.
+            // The weekly team meeting in the next month, once the calendar shows that month.
             var nextMonth = new DateTime(Today.Year, Today.Month, 1).AddMonths(1);
-            var meeting = Enumerable.Range(0, 7).Select(i => Today.AddDays(i)).Single(d => d.DayOfWeek == Today.DayOfWeek).AddDays(7 * ((nextMonth.AddDays(14) - Today).Days / 7));
-            ShowDay(nextMonth.AddDays(14), "Team meeting".Length > 0 && meeting.Date == nextMonth.AddDays(14) ? "Team meeting" : null ?? "");
+            var meeting = Enumerable.Range(1, 8).Select(k => Today.AddDays(7 * k)).First(d => d.Month == nextMonth.Month);
+            ShowDay(nextMonth.AddDays(20), () => true);
+            Assert.Contains(meeting, host.Run(() => host.Calendar.SpecialDates.ToList()));
+            ShowDay(Today, () => Listed("Budget planning"));
+        }
+
+        [Fact]
+        public void PickingADayListsThatDay()
+        {
+            ShowDay(Today.AddDays(1), () => Listed("Project review") && !Listed("Budget planning"));
+            ShowDay(Today, () => Listed("Budget planning"));
+        }
+
+        [Fact]
+        public void DoubleClickOnADayShowsThatDateInTheHostCalendar()
+        {
+            ShowDay(Today.AddDays(2), () => !Listed("Budget planning"));
+            host.Run(() => Call(host.Calendar, "OnDoubleClick", EventArgs.Empty));
+            var explorer = host.App.explorer;
+            Assert.Equal(Today.AddDays(2), explorer.Date);
+            Assert.Equal("Calendar", explorer.CurrentFolder.Name);
+            ShowDay(Today, () => Listed("Budget planning"));
+        }
+
+        [Fact]
+        public void RightClickNewAppointment_OpensItAtTheNextHalfHour_AllDayForTheWholeDay()
+        {
+            var day = Today.AddDays(3);
+            var at = CellOf(day);
+            var next = new[] { 0, 1 }.Select(m => $"Appointment '' {day.Add(DateTime.Now.AddMinutes(m).TimeOfDay).RoundUp(TimeSpan.FromMinutes(30)):yyyy-MM-dd HH:mm}").ToList();
+            ContextMenuStrip menu = null;
+            var opened = host.Opens(() =>
+            {
+                Call(host.Calendar, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+                menu = Field<ContextMenuStrip>(host.Calendar, "ctxMenu");
+                menu.Close();
+                Call(host.Calendar, "CtxMenu_ItemClicked", menu, new ToolStripItemClickedEventArgs(menu.Items["dnCtxMenuNewApp"]));
+            });
+            Assert.Contains(opened.Text, next);
+            host.Run(() => opened.Close());
+
+            opened = host.Opens(() =>
+            {
+                host.Calendar.LastHitDate = day;
+                Call(host.Calendar, "CtxMenu_ItemClicked", menu, new ToolStripItemClickedEventArgs(menu.Items["dnCtxMenuNewAllDay"]));
+            });
+            Assert.Contains($"Start: {day:yyyy-MM-dd} 00:00\r\nEnd: {day:yyyy-MM-dd} 23:59\r\nAll day: True", host.Run(() => Fields(opened)));
+            host.Run(() => opened.Close());
+        }
+
+        [Fact]
+        public void MailDroppedOnADayOpensANewAppointmentWithItsSubjectAndBody()
+        {
+            var day = Today.AddDays(4);
+            var mail = Folder(0, "mail").items.OfType<MailItemImpl>().Single(m => m.Subject == "Quarterly report draft");
+            var at = CellOf(day);
+            var opened = host.Opens(() =>
+            {
+                host.App.explorer.Selected.Add(mail);
+                var screen = host.Calendar.PointToScreen(at);
+                var data = new DataObject();
+                data.SetData("FileGroupDescriptorW", new MemoryStream());
+                data.SetData("FileContents", new MemoryStream());
+                Call(host.Calendar, "OnDragDrop", new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.All, DragDropEffects.Link));
+            });
+            Assert.StartsWith($"Appointment 'Quarterly report draft' {day:yyyy-MM-dd} ", opened.Text);
+            Assert.EndsWith(mail.Body, host.Run(() => Fields(opened)));
+            host.Run(() => { opened.Close(); host.App.explorer.Selected.Clear(); });
+        }
+
+        [Fact]
+        public void DoubleClickOnAnAppointmentOpensIt_ARecurringOneAfterTheSeriesOrOccurrenceQuestion()
+        {
+            var opened = host.Opens(() => Call(AppointmentRow("Budget planning"), "CommonDoubleClick", null, EventArgs.Empty));
+            Assert.Equal($"Appointment 'Budget planning' {Today.AddDays(6):yyyy-MM-dd} 09:30", opened.Text);
+            host.Run(() => opened.Close());
+
+            ShowDay(Today.AddDays(7), () => Listed("Team meeting") && !Listed("Budget planning"));
+            var question = host.Opens(() => Call(AppointmentRow("Team meeting"), "CommonDoubleClick", null, EventArgs.Empty));
+            Assert.IsType<OpenRecurringAppointmentDialog>(question);
+            opened = host.Opens(() => question.AcceptButton.PerformClick());
+            Assert.Equal($"Appointment 'Team meeting' {Today.AddDays(7):yyyy-MM-dd} 10:00", opened.Text);
+            host.Run(() => opened.Close());
+
+            question = host.Opens(() => Call(AppointmentRow("Team meeting"), "CommonDoubleClick", null, EventArgs.Empty));
+            opened = host.Opens(() => { question.Controls.OfType<RadioButton>().Single(r => r.Text.Contains("series")).Checked = true; question.AcceptButton.PerformClick(); });
+            Assert.Equal($"Appointment 'Team meeting' {Today.AddDays(-7):yyyy-MM-dd} 10:00", opened.Text);
+            host.Run(() => opened.Close());
+            ShowDay(Today, () => Listed("Budget planning"));
+        }
+
+        [Fact]
+        public void AnAppointmentAddedInOutlookReloadsTheListAndTheBoldDaysByItself()
+        {
+            var day = Today.AddDays(5);
+            host.Run(() =>
+            {
+                var item = (AppointmentItem)Folder(0, "calendar").Items.Add(OlItemType.olAppointmentItem);
+                item.Subject = "Car service";
+                item.Start = day.AddHours(8);
+                item.End = day.AddHours(9);
+                item.Save();
+            });
+            host.WaitFor(() => Listed("Car service"), "the new appointment");
+            host.WaitFor(() => host.Calendar.SpecialDates.Contains(day), "its day in bold");
+        }
+
+        [Fact]
+        public void TypingATaskAndEnterAddsItToTheChosenFolder_EnterOnAnEmptyBoxDoesNothing()
+        {
+            var privateTasks = Folder(1, "tasks");
+            int count = privateTasks.items.Count;
+            var list = host.Run(() =>
+            {
+                SettingsStore.Instance.TaskFolders = new List<OutlookFolderItem> { FolderItem(privateTasks, Color.Orange) };
+                var tasks = new TasksListControl();
+                host.Window.Controls.Add(tasks);
+                tasks.BringToFront();
+                tasks.LoadTasks(true);
+                return tasks;
+            });
+            try
+            {
+                host.Run(() =>
+                {
+                    var box = PaneHost.All(list).OfType<ButtonEdit>().Single();
+                    Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                    box.Text = "Water the plants";
+                    Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                });
+                Assert.Equal(count + 1, privateTasks.items.Count);
+                Assert.Contains(privateTasks.items, i => i.Subject == "Water the plants");
+                host.WaitFor(() => TaskSubjects(list).Contains("Water the plants"), "the new task");
+            }
+            finally
+            {
+                host.Run(() => { list.Visible = false; SettingsStore.Instance.TaskFolders = new List<OutlookFolderItem>(); });
+            }
+        }
+
+        [Fact]
+        public void LeftClickOnATaskFlagCompletesItAndTheRowLeaves()
+        {
+            var task = host.Run(() => TaskRow("Book hotel for trade fair").TaskItem);
+            host.Run(() => Call(TaskRow(task.Subject), "icoTaskFlag_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+            Assert.DoesNotContain(task.Subject, TaskSubjects(host.Tasks));
+            Assert.True(((TaskItemImpl)host.App.Session.GetItemFromID(task.EntryID, task.StoreID)).Complete);
+        }
+
+        [Fact]
+        public void RenameChangesTheTaskSubject()
+        {
+            var task = host.Run(() => TaskRow("Renew passport").TaskItem);
+            var box = host.Opens(() => Call(TaskRow("Renew passport"), "menuRenameItem_Click", null, EventArgs.Empty));
+            host.Run(() =>
+            {
+                box.Controls.OfType<TextBox>().Single().Text = "Renew passport and ID card";
+                box.AcceptButton.PerformClick();
+            });
+            host.WaitFor(() => ((TaskItem)host.App.Session.GetItemFromID(task.EntryID, task.StoreID)).Subject == "Renew passport and ID card", "the new subject");
+            host.WaitFor(() => TaskSubjects(host.Tasks).Contains("Renew passport and ID card"), "the renamed row");
+        }
+
+        [Fact]
+        public void DoubleClickOnATaskOpensIt()
+        {
+            var opened = host.Opens(() => Call(TaskRow("Prepare sprint demo"), "CommonDoubleClick", null, EventArgs.Empty));
+            Assert.Equal($"Task 'Prepare sprint demo' due {Today:yyyy-MM-dd} 00:00", opened.Text);
+            host.Run(() => opened.Close());
+        }
+
+        [Fact]
+        public void ArrangeByMenuRegroupsByCategory_PutsEmptyDueDatesLast_TurnsGroupingOff_AndIsSaved()
+        {
+            void Click(string item) => host.Run(() => Field<ToolStripMenuItem>(host.Tasks, item).PerformClick());
+
+            Assert.Equal(Resources.NoDate, Headers().First());
+            Click("menuGroupByCategory");
+            Assert.Equal(new[] { "Customer", "Important", "Private", "Travel", "Work" }, Headers().Where(h => h != Resources.NoCategory));
+            Assert.Equal(1, PaneHost.Setting("TasksOrderByCategory"));
+
+            Click("menuGroupByDueDate");
+            Click("menuNullDueDateLast");
+            Assert.Equal(Resources.NoDate, Headers().Last());
+            Assert.Equal(1, PaneHost.Setting("TasksOrderByEmptyDueDateLast"));
+
+            Click("menuGroupItems");
+            Assert.Empty(Headers());
+            Assert.Equal(0, PaneHost.Setting("TasksGroupItemsEnabled"));
+
+            Click("menuGroupItems");
+            Click("menuNullDueDateLast");
+            Assert.Equal(Resources.NoDate, Headers().First());
+        }
+
+        [Fact]
+        public void SettingsDialogShowsTheSavedValues_OkSavesThemAndThePaneFollows()
+        {
+            var dialog = host.Opens(() => Call(host.Pane, "btnSettings_Click", null, EventArgs.Empty));
+            host.Run(() =>
+            {
+                Assert.Equal(SettingsStore.Instance.MaxAppointments, (int)Find<SpinEdit>(dialog, "spinDispApp").Value);
+                Assert.True(Find<ToggleSwitch>(dialog, "chkHighlightDays").IsOn);
+                Assert.False(Find<ToggleSwitch>(dialog, "chkShowToday").IsOn);
+                Find<ToggleSwitch>(dialog, "chkShowToday").IsOn = true;
+                Find<ToggleSwitch>(dialog, "chkHideWeekNumbers").IsOn = true;
+                Find<ToggleSwitch>(dialog, "chkShowTasks").IsOn = false;
+                var formats = Find<ComboBoxEdit>(dialog, "cmbDateFormat");
+                formats.SelectedIndex = formats.Items.Count - 1;
+                Find<SimpleButton>(dialog, "btnOK").PerformClick();
+            });
+            var format = SettingsStore.Instance.CustomDateFormat.FormatString;
+            Assert.Equal(new[] { 1, 1, 0 }, new[] { "ShowTodayButton", "HideWeekNumbers", "ShowTaskList" }.Select(PaneHost.Setting));
+            host.Run(() =>
+            {
+                Assert.True(host.Calendar.ShowTodayButton);
+                Assert.False(host.Calendar.ShowWeekNumbers);
+                Assert.False(host.Tasks.Visible);
+            });
+            var header = Today.AddDays(1).ToString(format, new CultureInfo("en-US"));
+            host.WaitFor(() => PaneHost.Rows<AppointmentHeaderControl>(host.Appointments).Any(h => PaneHost.Texts(h).Contains(header)), header);
+
+            dialog = host.Opens(() => Call(host.Pane, "btnSettings_Click", null, EventArgs.Empty));
+            host.Run(() =>
+            {
+                Assert.True(Find<ToggleSwitch>(dialog, "chkShowToday").IsOn);
+                Find<ToggleSwitch>(dialog, "chkShowToday").IsOn = false;
+                Find<ToggleSwitch>(dialog, "chkHideWeekNumbers").IsOn = false;
+                Find<ToggleSwitch>(dialog, "chkShowTasks").IsOn = true;
+                Find<ComboBoxEdit>(dialog, "cmbDateFormat").SelectedIndex = 0;
+                Find<SimpleButton>(dialog, "btnOK").PerformClick();
+            });
+            host.WaitFor(() => host.Tasks.Visible && host.Calendar.ShowWeekNumbers, "the pane as before");
         }
     }
 }
