@@ -71,6 +71,8 @@ namespace Zaltabex.OutlookTodoPane
 
             ctxStores.Renderer = new Outlook2013ToolstripRendere();
 
+            txtBtnEdit.KeyDown += TxtBtnEdit_KeyDown;
+
             var folders = UIUtil.GetFolderItemsContextList(SettingsStore.Instance.TaskFolders, OlItemType.olTaskItem);
             if (folders.Count > 0)
             {
@@ -79,7 +81,6 @@ namespace Zaltabex.OutlookTodoPane
 
                 txtBtnEdit.Properties.ButtonsStyle = BorderStyles.UltraFlat;
                 txtBtnEdit.ButtonClick += TxtBtnEdit_ButtonClick;
-                txtBtnEdit.KeyDown += TxtBtnEdit_KeyDown;
 
                 // The first listed folder becomes the default target for new tasks; with no
                 // folders Tag stays null and tasks go to the default location.

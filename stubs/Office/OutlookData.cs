@@ -161,7 +161,10 @@ namespace Microsoft.Office.Interop.Outlook
                 form.Controls.Add(bar);
                 form.AcceptButton = ok;
                 form.CancelButton = cancel;
-                return form.ShowDialog() == DialogResult.OK ? tree.SelectedNode?.Tag as MAPIFolder : null;
+                // Mono clears a tree's selection when its window closes, so it is read before.
+                MAPIFolder picked = null;
+                form.FormClosing += (s, e) => picked = tree.SelectedNode?.Tag as MAPIFolder;
+                return form.ShowDialog() == DialogResult.OK ? picked : null;
             }
         }
     }

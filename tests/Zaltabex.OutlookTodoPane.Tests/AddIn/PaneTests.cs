@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -13,6 +12,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraEditors;
+using DevExpress.Utils.Menu;
 using DevExpress.XtraScheduler.Drawing;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Tools;
@@ -123,8 +123,12 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
                 return f();
             var done = new TaskCompletionSource<T>();
             work.Enqueue(() => { try { done.SetResult(f()); } catch (Exception ex) { done.SetException(ex); } });
-            if (!done.Task.Wait(TimeSpan.FromSeconds(30)))
-                throw new TimeoutException("The UI thread does not answer");
+            for (int i = 0; !done.Task.Wait(1000); i++)
+            {
+                if (i == 30)
+                    throw new TimeoutException("The UI thread does not answer");
+                FinalizerPass();
+            }
             return done.Task.GetAwaiter().GetResult();
         }
 
@@ -132,13 +136,25 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
 
         internal void WaitFor(Func<bool> done, string what)
         {
-            var watch = Stopwatch.StartNew();
-            while (!Run(done))
+            for (int i = 1; !Run(done); i++)
             {
-                if (watch.Elapsed > TimeSpan.FromSeconds(30))
+                if (i == 300)
                     throw new TimeoutException("Waiting for " + what);
                 Thread.Sleep(100);
+                if (i % 10 == 0)
+                    FinalizerPass();
             }
+        }
+
+        /// <summary>
+        /// Under Mono a GC.WaitForPendingFinalizers that the add-in calls (on the UI thread and in
+        /// its list loaders) now and then waits for a finalizer pass that no one starts; one from
+        /// here ends the wait.
+        /// </summary>
+        static void FinalizerPass()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         /// <summary>Starts action on the UI thread without waiting for it (it may show a modal dialog) and returns the window it opens.</summary>
@@ -164,15 +180,16 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         public void Dispose()
         {
             Run(() => Runtime.Shutdown());
-            work.Enqueue(Window.Close);
-            thread.Join(5000);
-            typeof(NotificationManager).GetField("NotificationArrived", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(NotificationManager.Instance, null);
             Registry.CurrentUser.DeleteSubKeyTree(KeyPath, false);
             if (savedKey.Count > 0)
                 using (var key = Registry.CurrentUser.CreateSubKey(KeyPath))
                     foreach (var (name, value, kind) in savedKey)
                         key.SetValue(name, value, kind);
-            SettingsStore.Instance.LoadSettings();
+            // Read on the UI thread: LoadSettings needs a culture with a region.
+            Run(() => SettingsStore.Instance.LoadSettings());
+            work.Enqueue(Window.Close);
+            thread.Join(5000);
+            typeof(NotificationManager).GetField("NotificationArrived", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(NotificationManager.Instance, null);
         }
     }
 
@@ -533,6 +550,91 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
                 Find<SimpleButton>(dialog, "btnOK").PerformClick();
             });
             host.WaitFor(() => host.Tasks.Visible && host.Calendar.ShowWeekNumbers, "the pane as before");
+        }
+
+        /// <summary>Chooses a colour in the colour dialog and presses its OK.</summary>
+        void PickColor(Form colorDialog, Color color) => host.Run(() =>
+        {
+            ((ColorDialog)Field<CommonDialog>(colorDialog, "owner")).Color = color;
+            colorDialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+        });
+
+        [Fact]
+        public void SettingsFolderList_AddsAPickedCalendar_RefusesOtherFoldersAndDuplicates_AddsASharedOne_DeletesAndRecolours()
+        {
+            var dialog = host.Opens(() => Call(host.Pane, "btnSettings_Click", null, EventArgs.Empty));
+            var chooser = host.Run(() => Find<OutlookFolderChooser>(dialog, "appFolderSrc"));
+            var list = host.Run(() => Find<ListView>(chooser, "folderList"));
+            List<string> Names() => host.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToList());
+            Form Pick(string folder) // in the picker of Add; answers the window that opens next
+            {
+                var picker = host.Opens(() => Call(chooser, "btnAdd_Click", Field<DropDownButton>(chooser, "btnAdd"), EventArgs.Empty));
+                return host.Opens(() =>
+                {
+                    var tree = Find<TreeView>(picker, "folderTree");
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Private").Nodes.Cast<TreeNode>().Single(n => n.Text == folder);
+                    picker.AcceptButton.PerformClick();
+                });
+            }
+            void Close(Form message, string title) => host.Run(() => { Assert.Equal(title, message.Text); message.Controls.OfType<Button>().Single().PerformClick(); });
+
+            Close(Pick("Tasks"), "Invalid Folder");
+            PickColor(Pick("Calendar"), Color.Orange);
+            Assert.Equal(new[] { "Calendar (Private)" }, Names());
+            Close(Pick("Calendar"), "Duplicated Folder");
+            var shared = host.Opens(() => Call(chooser, "btnAdd_Click", Field<DXPopupMenu>(chooser, "menu").Items.Single(i => "addShared".Equals(i.Tag)), EventArgs.Empty));
+            var color = host.Opens(() => { shared.Controls.OfType<TextBox>().Single().Text = "tom.fischer@example.com"; shared.AcceptButton.PerformClick(); });
+            PickColor(color, Color.White);
+            Assert.Equal(new[] { "Calendar (Private)", "Calendar (tom.fischer@example.com)" }, Names());
+
+            host.Run(() => { list.Items[1].Selected = true; Call(chooser, "btnDelFolder_Click", null, EventArgs.Empty); list.Items[0].Selected = true; });
+            PickColor(host.Opens(() => Call(chooser, "FolderList_DoubleClick", null, EventArgs.Empty)), Color.Teal);
+            Assert.Equal(new[] { "Calendar (Private)" }, Names());
+            Assert.Equal(Color.Teal, host.Run(() => list.Items[0].BackColor));
+
+            // OK: saved, and the pane lists that calendar with its colour.
+            host.Run(() => Find<SimpleButton>(dialog, "btnOK").PerformClick());
+            var privateCalendar = Folder(1, "calendar");
+            Assert.Contains(privateCalendar.EntryID, (string)Registry.CurrentUser.OpenSubKey(PaneHost.KeyPath).GetValue("AppointmentFolders"));
+            host.WaitFor(() => Listed("Tennis with Kim") && !Listed("Budget planning"), "the chosen calendar");
+            Assert.Equal(Color.Teal, host.Run(() => ((OutlookFolderItem)typeof(AppointmentItemControl).GetProperty("FolderItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AppointmentRow("Tennis with Kim"))).FolderColor));
+
+            host.Run(() =>
+            {
+                SettingsStore.Instance.AppointmentFolders = new List<OutlookFolderItem>();
+                host.Calendar.LoadSettings();
+                host.Appointments.LoadAppointments(Today, true);
+            });
+            host.WaitFor(() => Listed("Budget planning"), "the default calendar");
+        }
+
+        [Fact]
+        public void DemoAppointmentsAreReplacedNotDoubled()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "demo-" + Guid.NewGuid() + ".xml");
+            File.WriteAllText(file, "<outlook email='ada@example.test' name='Ada'><store name='Ada'><folder name='Private' type='calendar'/><folder name='Business' type='calendar'/><folder name='Meetings' type='calendar'/></store></outlook>");
+            var demo = new ApplicationClass(file);
+            File.Delete(file);
+            var folders = demo.session.Stores[0].Root.Tree().Where(f => f.Kind == "calendar").ToList();
+            var items = folders.Select(f => FolderItem(f, Color.White)).ToList();
+            var sample = host.AddIn.Application;
+            host.AddIn.Application = demo;
+            try
+            {
+                var counts = new List<int[]>();
+                for (int i = 0; i < 2; i++)
+                {
+                    var done = host.Opens(() => OutlookHelper.CreateDemoAppointments(items[0], items[1], items[2]));
+                    host.Run(() => done.Close());
+                    counts.Add(folders.Select(f => f.items.Count).ToArray());
+                }
+                Assert.All(counts[0], n => Assert.True(n > 0));
+                Assert.Equal(counts[0], counts[1]);
+            }
+            finally
+            {
+                host.AddIn.Application = sample;
+            }
         }
     }
 }
