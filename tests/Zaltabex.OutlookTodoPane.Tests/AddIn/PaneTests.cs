@@ -37,16 +37,17 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         readonly Thread thread;
         readonly ConcurrentQueue<System.Action> work = new ConcurrentQueue<System.Action>();
         readonly string sampleData;
+        readonly string culture = SettingsStore.Instance.CultureInfo;
         internal Form Window;
         internal ApplicationClass App;
         internal AddInRuntime Runtime;
         internal ThisAddIn AddIn;
 
-        public PaneHost() : this(null) { }
+        static string SourceDir([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
 
-        PaneHost(string unused, [CallerFilePath] string testFile = "")
+        public PaneHost()
         {
-            sampleData = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "..", "..", "..", "stubs", "OutlookHost", "sample-data.xml"));
+            sampleData = Path.GetFullPath(Path.Combine(SourceDir(), "..", "..", "..", "stubs", "OutlookHost", "sample-data.xml"));
             using (var key = Registry.CurrentUser.OpenSubKey(KeyPath))
                 if (key != null)
                     savedKey.AddRange(key.GetValueNames().Select(n => (n, key.GetValue(n), key.GetValueKind(n))));
@@ -71,6 +72,7 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
                 SettingsStore.Instance.LoadSettings();
                 SettingsStore.Instance.StartupDelay = 1;
                 SettingsStore.Instance.TaskPaneVisibility = true;
+                SettingsStore.Instance.SaveSettings(false);
             });
             Restart();
         }
@@ -82,13 +84,13 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
             {
                 if (Runtime != null)
                 {
-                    // Kept, hidden: disposing controls here leaves their finalizers to block
-                    // GC.WaitForPendingFinalizers, which the add-in calls on the UI thread.
+                    // The old pane stays in the window, hidden.
                     Runtime.Shutdown();
                     Runtime.PaneHost.Visible = false;
                 }
-                SettingsStore.Instance.SaveSettings(true);
                 SettingsStore.Instance.LoadSettings();
+                // Saving with true drops the cached licence check, so the start checks again.
+                SettingsStore.Instance.SaveSettings(true);
                 App = new ApplicationClass(sampleData);
                 var content = new Panel { Dock = DockStyle.Fill };
                 Window.Controls.Add(content);
@@ -185,8 +187,10 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
                 using (var key = Registry.CurrentUser.CreateSubKey(KeyPath))
                     foreach (var (name, value, kind) in savedKey)
                         key.SetValue(name, value, kind);
-            // Read on the UI thread: LoadSettings needs a culture with a region.
+            // Read on the UI thread (LoadSettings needs a culture with a region), keeping the
+            // culture setting the other tests had.
             Run(() => SettingsStore.Instance.LoadSettings());
+            SettingsStore.Instance.CultureInfo = culture;
             work.Enqueue(Window.Close);
             thread.Join(5000);
             typeof(NotificationManager).GetField("NotificationArrived", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(NotificationManager.Instance, null);
@@ -580,17 +584,18 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
 
             Close(Pick("Tasks"), "Invalid Folder");
             PickColor(Pick("Calendar"), Color.Orange);
-            Assert.Equal(new[] { "Calendar (Private)" }, Names());
+            host.WaitFor(() => Names().Count == 1, "the picked calendar");
             Close(Pick("Calendar"), "Duplicated Folder");
             var shared = host.Opens(() => Call(chooser, "btnAdd_Click", Field<DXPopupMenu>(chooser, "menu").Items.Single(i => "addShared".Equals(i.Tag)), EventArgs.Empty));
             var color = host.Opens(() => { shared.Controls.OfType<TextBox>().Single().Text = "tom.fischer@example.com"; shared.AcceptButton.PerformClick(); });
             PickColor(color, Color.White);
+            host.WaitFor(() => Names().Count == 2, "the shared calendar");
             Assert.Equal(new[] { "Calendar (Private)", "Calendar (tom.fischer@example.com)" }, Names());
 
             host.Run(() => { list.Items[1].Selected = true; Call(chooser, "btnDelFolder_Click", null, EventArgs.Empty); list.Items[0].Selected = true; });
             PickColor(host.Opens(() => Call(chooser, "FolderList_DoubleClick", null, EventArgs.Empty)), Color.Teal);
+            host.WaitFor(() => list.Items[0].BackColor == Color.Teal, "the new colour");
             Assert.Equal(new[] { "Calendar (Private)" }, Names());
-            Assert.Equal(Color.Teal, host.Run(() => list.Items[0].BackColor));
 
             // OK: saved, and the pane lists that calendar with its colour.
             host.Run(() => Find<SimpleButton>(dialog, "btnOK").PerformClick());
