@@ -109,24 +109,26 @@ namespace Zaltabex.OutlookTodoPane
         }
 
         /// <summary>
-        /// Must run again after the folder settings change. The store submenu is shared by both
-        /// commands and by drag-drop, and is only attached when at least one appointment folder
-        /// exists.
+        /// Must run again after the folder settings change. Drag-drop and each command get the
+        /// store list as a submenu of their own, only when at least one appointment folder exists.
         /// </summary>
         public void LoadSettings()
         {
             this.dnCtxMenuNewApp.Text = global::Zaltabex.OutlookTodoPane.Properties.Resources.CtxMenuNewApp;
             this.dnCtxMenuNewAllDay.Text = global::Zaltabex.OutlookTodoPane.Properties.Resources.CtxMenuNewAllDay;
             this.ctxStoresMenu.Items.Clear();
-            // Mono's setter throws on null; the emptied store menu leaves both plain commands.
-            this.dnCtxMenuNewApp.DropDown = ctxStoresMenu;
-            this.dnCtxMenuNewAllDay.DropDown = ctxStoresMenu;
+            this.dnCtxMenuNewApp.DropDownItems.Clear();
+            this.dnCtxMenuNewAllDay.DropDownItems.Clear();
             var folderItems = UIUtil.GetFolderItemsContextList(SettingsStore.Instance.AppointmentFolders, Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem);
             if (folderItems.Count > 0)
             {
                 this.ctxStoresMenu.Items.AddRange(folderItems.ToArray());
-                dnCtxMenuNewAllDay.DropDown = ctxStoresMenu;
-                dnCtxMenuNewApp.DropDown = ctxStoresMenu;
+                // Under Mono a submenu shared by both commands raises neither DropDownItemClicked,
+                // and hovering one command closes it, so each command lists the folders itself.
+                foreach (var command in new[] { dnCtxMenuNewAllDay, dnCtxMenuNewApp })
+                {
+                    command.DropDownItems.AddRange(UIUtil.GetFolderItemsContextList(SettingsStore.Instance.AppointmentFolders, Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem).ToArray());
+                }
             }
         }
 

@@ -369,6 +369,24 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
             });
             Assert.Contains($"Start: {day:yyyy-MM-dd} 00:00\r\nEnd: {day:yyyy-MM-dd} 23:59\r\nAll day: True", host.Run(() => Fields(opened)));
             host.Run(() => opened.Close());
+
+            // With folders set, the command's submenu picks the folder.
+            var calendar = Folder(1, "calendar");
+            opened = host.Opens(() =>
+            {
+                SettingsStore.Instance.AppointmentFolders = new List<OutlookFolderItem> { FolderItem(calendar, Color.Teal) };
+                host.Calendar.LoadSettings();
+                host.Calendar.LastHitDate = day;
+                Field<ToolStripMenuItem>(host.Calendar, "dnCtxMenuNewAllDay").DropDownItems[0].PerformClick();
+            });
+            host.Run(() => opened.Controls.OfType<Button>().Single().PerformClick());
+            var made = calendar.items.OfType<AppointmentItemImpl>().Single(a => a.Start == day && a.AllDayEvent);
+            host.Run(() =>
+            {
+                made.Delete();
+                SettingsStore.Instance.AppointmentFolders = new List<OutlookFolderItem>();
+                host.Calendar.LoadSettings();
+            });
         }
 
         [Fact]
