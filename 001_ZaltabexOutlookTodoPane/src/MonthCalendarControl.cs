@@ -5,6 +5,7 @@ namespace Zaltabex.OutlookTodoPane
     using DevExpress.XtraScheduler.Drawing;
     using System;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
 
     /// <summary>
@@ -124,10 +125,10 @@ namespace Zaltabex.OutlookTodoPane
             {
                 this.ctxStoresMenu.Items.AddRange(folderItems.ToArray());
                 // Under Mono a submenu shared by both commands raises neither DropDownItemClicked,
-                // and hovering one command closes it, so each command lists the folders itself.
+                // and hovering one command closes it, so each command gets copies of the folder items.
                 foreach (var command in new[] { dnCtxMenuNewAllDay, dnCtxMenuNewApp })
                 {
-                    command.DropDownItems.AddRange(UIUtil.GetFolderItemsContextList(SettingsStore.Instance.AppointmentFolders, Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem).ToArray());
+                    command.DropDownItems.AddRange(folderItems.Select(item => new ToolStripMenuItem(item.Text, item.Image) { Tag = item.Tag }).ToArray());
                 }
             }
         }

@@ -58,9 +58,7 @@ namespace Zaltabex.OutlookTodoPane
             try
             {
                 CategoryCache.LoadCache();
-                appointmentsList.LoadAppointments(DateTime.Now.Date, true);
-                tasksList.LoadTasks(true);
-                LoadBoldDates();
+                ReloadLists(DateTime.Now.Date, true);
                 // Double-click and right-click on the calendar work from now on.
                 monthCalendar.SuspendExecution = false;
 
@@ -96,6 +94,16 @@ namespace Zaltabex.OutlookTodoPane
         }
 
         /// <summary>
+        /// Both lists, the appointments from day on, and the bold days.
+        /// </summary>
+        private void ReloadLists(DateTime day, bool clearCache)
+        {
+            appointmentsList.LoadAppointments(day, clearCache);
+            tasksList.LoadTasks(clearCache);
+            LoadBoldDates();
+        }
+
+        /// <summary>
         /// Marks the days with appointments over all days the calendar shows.
         /// </summary>
         internal void LoadBoldDates()
@@ -121,9 +129,7 @@ namespace Zaltabex.OutlookTodoPane
                     CategoryCache.LoadCache();
                     monthCalendar.LoadSettings();
                     ApplyViewSettings();
-                    appointmentsList.LoadAppointments(monthCalendar.DateTime, true);
-                    tasksList.LoadTasks(true);
-                    LoadBoldDates();
+                    ReloadLists(monthCalendar.DateTime, true);
                 }
             }
         }
@@ -203,9 +209,7 @@ namespace Zaltabex.OutlookTodoPane
         {
             try
             {
-                appointmentsList.LoadAppointments(monthCalendar.DateTime, false);
-                tasksList.LoadTasks(false);
-                LoadBoldDates();
+                ReloadLists(monthCalendar.DateTime, false);
             }
             catch (Exception ex)
             {
