@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 using Zaltabex.OutlookTodoPane.Core;
@@ -28,6 +29,7 @@ namespace Zaltabex.OutlookTodoPane
 
         private List<Items> itemsStore = new List<Items>();
         private BackgroundWorker workerThread;
+        private AsyncParameters pendingRequest;
         private Timer timer = new Timer();
         private DateTime selectedDate;
 
@@ -132,18 +134,13 @@ namespace Zaltabex.OutlookTodoPane
 
         private void Items_ItemChange(object Item)
         {
+            // HandleItemsEvents releases the item in its finally block.
             HandleItemsEvents("AppointmentItems_ItemChange", Item);
-
-            // The item is released again here after HandleItemsEvents already released it in its
-            // finally block, so it is released twice.
-            OutlookHelper.ReleaseComObject(Item);
         }
 
         private void Items_ItemAdd(object Item)
         {
             HandleItemsEvents("AppointmentItems_ItemAdd", Item);
-
-            OutlookHelper.ReleaseComObject(Item);
         }
 
         protected void HandleItemsEvents(string eventName, object Item)
@@ -234,9 +231,9 @@ namespace Zaltabex.OutlookTodoPane
             // used again.
             timerExecutions = 0;
 
-            // Only the item's start or end is tested. An appointment spanning the whole range,
-            // starting before it and ending after it, is treated as out of range and skipped.
-            if (IsAppointmentInRange(startDate) || IsAppointmentInRange(endDate))
+            // The item's start or end lies in the range, or the item spans the range, starting
+            // before the selected date and ending after it.
+            if (IsAppointmentInRange(startDate) || IsAppointmentInRange(endDate) || (startDate < SelectedDate && endDate > SelectedDate))
             {
                 DebugTracer.Trace("ReloadAppointments");
                 LoadAppointments(SelectedDate, false);
@@ -314,10 +311,12 @@ namespace Zaltabex.OutlookTodoPane
                 workerThread.WorkerSupportsCancellation = false;
                 workerThread.WorkerReportsProgress = false;
                 workerThread.DoWork += workerThread_DoWork;
+                workerThread.RunWorkerCompleted += workerThread_RunWorkerCompleted;
             }
 
             // A request arriving while the worker runs, or while controls are being rebuilt, is
-            // dropped rather than queued, and SelectedDate is left unchanged.
+            // kept, the latest one only, and runs once the worker has completed; SelectedDate is
+            // left unchanged until then.
             if (!workerThread.IsBusy && !IsCreatingControls)
             {
                 // SelectedDate is set on the UI thread before the worker starts, because
@@ -329,6 +328,7 @@ namespace Zaltabex.OutlookTodoPane
             else
             {
                 DebugTracer.Trace("workerThread is busy");
+                pendingRequest = new AsyncParameters(date, clearCache);
             }
         }
 
@@ -336,6 +336,14 @@ namespace Zaltabex.OutlookTodoPane
         {
             var parameters = e.Argument as AsyncParameters;
             LoadDataAsync(parameters.Date, parameters.ClearCache);
+        }
+
+        private void workerThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            var parameters = pendingRequest;
+            pendingRequest = null;
+            if (parameters != null)
+                LoadAppointmentsAsyncInternal(parameters.Date, parameters.ClearCache);
         }
 
         private void LoadDataAsync(DateTime cd, bool clearCache)
@@ -366,18 +374,20 @@ namespace Zaltabex.OutlookTodoPane
                 // rebuild, the controls shown stay as they were.
                 if (sa == null || clearCache)
                 {
-                    Cache.Clear();
+                    lock (Cache)
+                        Cache.Clear();
                 }
 
                 if (sa != null && !OutlookHelper.CheckForEquality(sa, Cache))
                 {
                     DebugTracer.Trace(string.Format("Async => Loading appointments ({0} - {1})", startDate, endDate));
 
-                    // The field is replaced under a lock on the old list object, while
-                    // CreateControlsFromCache locks whichever list the field holds when it runs.
+                    // The list is refilled in place under its lock, which CreateControlsFromCache
+                    // holds while it reads the list.
                     lock (Cache)
                     {
-                        Cache = sa;
+                        Cache.Clear();
+                        Cache.AddRange(sa);
                     }
 
                     if (IsHandleCreated)
@@ -416,7 +426,10 @@ namespace Zaltabex.OutlookTodoPane
                 {
                     DateTime today = DateTime.Now.Date;
                     this.SuspendLayout();
+                    // The old rows are disposed, so their handles do not pile up over reloads.
+                    var oldControls = this.Controls.Cast<Control>().ToList();
                     this.Controls.Clear();
+                    oldControls.ForEach(c => c.Dispose());
                     int appointmentCount = 0;
                     int maxAppointments = SettingsStore.Instance.MaxAppointments;
                     bool showToday = SettingsStore.Instance.ShowToday;

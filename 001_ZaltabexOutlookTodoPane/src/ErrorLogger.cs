@@ -39,8 +39,9 @@ namespace Zaltabex.OutlookTodoPane
             {
                 SettingsStore.Instance.ToOutputString(builder);
             }
-            // Reading the setting here throws if SettingsStore.Instance is null.
-            if (!SettingsStore.Instance.EnableExceptionLog)
+            // SettingsStore.Instance is null while its own constructor logs; the log is then
+            // written, as EnableExceptionLog is on by default.
+            if (SettingsStore.Instance != null && !SettingsStore.Instance.EnableExceptionLog)
             { return; }
 
             builder.Clear();
@@ -72,7 +73,7 @@ namespace Zaltabex.OutlookTodoPane
         public static void Log(string errMsg)
         {
             DebugTracer.Trace(errMsg);
-            if (!SettingsStore.Instance.EnableExceptionLog)
+            if (SettingsStore.Instance != null && !SettingsStore.Instance.EnableExceptionLog)
             { return; }
 
             DateTime dt = DateTime.Now;

@@ -1693,16 +1693,17 @@ namespace Zaltabex.OutlookTodoPane
         /// </summary>
         /// <param name="entryID">EntryID des Objekts</param>
         /// <param name="messageClass">Mail oder Task</param>
+        /// <param name="storeID">StoreID des Objekts</param>
         /// <returns>true or false</returns>
-        public static bool CloseTask(string entryID, string messageClass)
+        public static bool CloseTask(string entryID, string messageClass, string storeID)
         {
             bool retVal = false;
             try
             {
                 if (messageClass == "IPM.Task")
                 {                    
-                    // Without a store id, GetItemFromID looks in the default store only.
-                    TaskItem tItem = (Globals.ThisAddIn.Application.Session.GetItemFromID(entryID) as TaskItem);
+                    // Without a store id, GetItemFromID would look in the default store only.
+                    TaskItem tItem = (Globals.ThisAddIn.Application.Session.GetItemFromID(entryID, storeID) as TaskItem);
                     if (tItem != null)
                     {
                         tItem.MarkComplete();
@@ -1714,7 +1715,7 @@ namespace Zaltabex.OutlookTodoPane
                 }
                 else if (messageClass == "IPM.Note")
                 {                    
-                    MailItem mItem = (Globals.ThisAddIn.Application.Session.GetItemFromID(entryID) as MailItem);
+                    MailItem mItem = (Globals.ThisAddIn.Application.Session.GetItemFromID(entryID, storeID) as MailItem);
                     if (mItem != null)
                     {
                         // Flagged mail is completed through its flag, tasks through MarkComplete.
@@ -2019,8 +2020,9 @@ namespace Zaltabex.OutlookTodoPane
                 // Start has to be on working day, so if is weekend, add days until its monday
                 if (start.Date.DayOfWeek == DayOfWeek.Saturday || start.Date.DayOfWeek == DayOfWeek.Sunday)
                 {
-                    start = start.AddDays(2);
-                    x += 2;
+                    int toMonday = start.Date.DayOfWeek == DayOfWeek.Saturday ? 2 : 1;
+                    start = start.AddDays(toMonday);
+                    x += toMonday;
                 }
                 appInfo.Start = start;
 
@@ -2029,7 +2031,7 @@ namespace Zaltabex.OutlookTodoPane
                 // End has to be on working day, so if is weekend, add days until its monday
                 if (end.Date.DayOfWeek == DayOfWeek.Saturday || end.Date.DayOfWeek == DayOfWeek.Sunday)
                 {
-                    end = end.AddDays(2);
+                    end = end.AddDays(end.Date.DayOfWeek == DayOfWeek.Saturday ? 2 : 1);
                 }
                 appInfo.End = end;
 

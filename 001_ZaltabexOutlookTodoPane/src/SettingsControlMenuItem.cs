@@ -20,6 +20,7 @@ set
 if (isSelected != value)
 {
 isSelected = value;
+menuItem.BackColor = GetCurrentBackgroundColor(false);
 }
 }
 }

@@ -672,7 +672,7 @@ namespace Zaltabex.OutlookTodoPane
             builder.AppendLine("DrawBoldDates:       " + DrawBoldDates.ToString());
             builder.AppendLine("WeekNumberRule:      " + WeekNumberRule.ToString());
             builder.AppendLine("FirstDayOfWeek:      " + FirstDayOfWeek.ToString());
-            builder.AppendLine("CustomDateFormat:    " + CustomDateFormat.FormatString);
+            builder.AppendLine("CustomDateFormat:    " + CustomDateFormat?.FormatString);
             builder.AppendLine();
             builder.AppendLine("Appointments");
             builder.AppendLine();

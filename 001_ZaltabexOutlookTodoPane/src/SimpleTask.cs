@@ -78,9 +78,8 @@ namespace Zaltabex.OutlookTodoPane
 
         private int ConstructHashCode()
         {
-            // StoreID, FolderID and EntryID are not null-coalesced, so a null in any of them
-            // throws here; the constructor's catch then logs it and hashCode stays 0.
-            return StoreID.GetHashCode() ^ FolderID.GetHashCode() ^ EntryID.GetHashCode() ^ (Subject??" ").GetHashCode() ^ (CreationTime??DateTime.MinValue).GetHashCode() ^ (LastModificationTime??DateTime.MinValue).GetHashCode()
+            // Like the other parts, a null id hashes as a blank.
+            return (StoreID??" ").GetHashCode() ^ (FolderID??" ").GetHashCode() ^ (EntryID??" ").GetHashCode() ^ (Subject??" ").GetHashCode() ^ (CreationTime??DateTime.MinValue).GetHashCode() ^ (LastModificationTime??DateTime.MinValue).GetHashCode()
                 ^ (MessageClass??" ").GetHashCode() ^ (DueDate??DateTime.MinValue).GetHashCode() ^ PercentComplete.GetValueOrDefault().GetHashCode() ^ IsRecurring.GetValueOrDefault().GetHashCode();
         }
 

@@ -279,7 +279,7 @@ namespace Zaltabex.OutlookTodoPane
         private void CloseTask()
         {
             DebugTracer.Trace($"Mark task \"{TaskItem.Subject}\" as completed");
-            if (OutlookHelper.CloseTask(TaskItem.EntryID, TaskItem.MessageClass))
+            if (OutlookHelper.CloseTask(TaskItem.EntryID, TaskItem.MessageClass, TaskItem.StoreID))
             {
                 TaskClosed = true;
                 icoTaskFlag.Image = Resources.taskCompletedState;

@@ -174,10 +174,12 @@ namespace Zaltabex.OutlookTodoPane
                         }
                         finally
                         {
-                            // Each folder is released after subscribing so that a failure on one
-                            // configured folder does not leak it or stop the others.
+                            // Each folder and store is released after subscribing so that a failure
+                            // on one configured folder does not leak it or stop the others.
                             if (folder != null) OutlookHelper.ReleaseComObject(folder);
                             folder = null;
+                            if (store != null) OutlookHelper.ReleaseComObject(store);
+                            store = null;
                         }
                     }
                 }
@@ -219,19 +221,16 @@ namespace Zaltabex.OutlookTodoPane
         }
 
         /// <summary>
-        /// The changed item is released after handling; HandleItemsEvents also releases a non-null
-        /// item in its finally block.
+        /// HandleItemsEvents releases a non-null item in its finally block.
         /// </summary>
         private void Items_ItemChange(object Item)
         {
             HandleItemsEvents("TaskItems_ItemChange", Item);
-            OutlookHelper.ReleaseComObject(Item);
         }
 
         private void Items_ItemAdd(object Item)
         {
             HandleItemsEvents("TaskItems_ItemAdd", Item);
-            OutlookHelper.ReleaseComObject(Item);
         }
 
         protected void HandleItemsEvents(string eventName, object Item)
@@ -377,9 +376,8 @@ namespace Zaltabex.OutlookTodoPane
                 bool OrderByEmptyDueDateLast = menuNullDueDateLast.Checked;
 
                 // A divider colour 20 units darker than the background per channel. Example:
-                // background 240,240,240 gives 220,220,220. A channel below 20 makes FromArgb
-                // throw, which the catch logs.
-                var hrColor = Color.FromArgb(BackColor.R - 20, BackColor.G - 20, BackColor.B - 20);
+                // background 240,240,240 gives 220,220,220; a channel below 20 gives 0.
+                var hrColor = Color.FromArgb(Math.Max(BackColor.R - 20, 0), Math.Max(BackColor.G - 20, 0), Math.Max(BackColor.B - 20, 0));
                 // Backgrounds with perceived brightness of 151 or less get white label text so it
                 // stays readable.
                 if (Utility.PerceivedBrightness(this.BackColor) <= 151)
@@ -396,7 +394,10 @@ namespace Zaltabex.OutlookTodoPane
                 }
 
                 this.SuspendLayout();
+                // The old rows are disposed, so their handles do not pile up over reloads.
+                var oldControls = contentPanel.Controls.Cast<Control>().ToList();
                 contentPanel.Controls.Clear();
+                oldControls.ForEach(c => c.Dispose());
 
                 int count = 0;
                 // The list shows at most MaxTasks items even if the cache holds more.

@@ -62,6 +62,9 @@ namespace Zaltabex.OutlookTodoPane.Core
 			if (!IsEnvironmentVariableSet)
 			{
 				FileTraceEnabled = false;
+				// Closing the listeners releases the trace file before they are removed.
+				foreach (TraceListener listener in System.Diagnostics.Trace.Listeners)
+					listener.Close();
 				System.Diagnostics.Trace.Listeners.Clear();
 			}
 		}

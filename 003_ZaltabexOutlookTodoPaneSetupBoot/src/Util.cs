@@ -111,6 +111,7 @@ namespace Zaltabex.OutlookTodoPane.SetupBootstrapper
                     object value = rk.GetValue(string.Empty);
                     if (value != null)
                         regvalue = value.ToString();
+                    rk.Close();
                 }
             }
             catch

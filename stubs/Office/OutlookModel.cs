@@ -51,10 +51,11 @@ namespace Microsoft.Office.Interop.Outlook
         public MAPIFolder GetFolderFromID(string EntryIDFolder, object EntryIDStore = null) =>
             In(EntryIDStore).SelectMany(s => s.Root.Tree()).FirstOrDefault(f => f.EntryID == EntryIDFolder) ?? throw NotFound();
 
+        /// <summary>Without a store id only the default store is searched, as Outlook does for most entry ids.</summary>
         public object GetItemFromID(string EntryIDItem, object EntryIDStore = null)
         {
             lock (ItemBase.Sync)
-                return In(EntryIDStore).SelectMany(s => s.Root.Tree()).SelectMany(f => f.items).FirstOrDefault(i => i.EntryID == EntryIDItem) ?? throw NotFound();
+                return (EntryIDStore == null ? new[] { Default } : In(EntryIDStore)).SelectMany(s => s.Root.Tree()).SelectMany(f => f.items).FirstOrDefault(i => i.EntryID == EntryIDItem) ?? throw NotFound();
         }
 
         public Store GetStoreFromID(string ID) => Stores.FirstOrDefault(s => s.StoreID == ID) ?? throw NotFound();

@@ -54,16 +54,17 @@ namespace Zaltabex.OutlookTodoPane.Settings
             base.OnLoad(e);
 
             this.folderList.DoubleClick += this.FolderList_DoubleClick;
-            this.btnAdd.DropDownArrowStyle = DropDownArrowStyle.Show;
-            this.btnAdd.DropDownControl = this.menu;
+            this.btnAdd.DropDownArrowStyle = DropDownArrowStyle.Hide;
             this.btnAdd.Click += this.btnAdd_Click;
 
-            // Only calendar mode (or a FolderChooser) gets the shared-folder entry. Each menu item
-            // is wired to the same handler, which tells the actions apart by sender.
+            // Only calendar mode (or a FolderChooser) gets the shared-folder entry, and with it the
+            // drop-down menu. Each menu item is wired to the same handler, which tells the actions
+            // apart by sender.
             if (this.AllowSharedFolders)
             {
                 // Calender Item
                 this.btnAdd.DropDownArrowStyle = DropDownArrowStyle.Default;
+                this.btnAdd.DropDownControl = this.menu;
                 this.menu.Items.Add(new DXMenuItem(Properties.Resources.AddSharedFolder)
                 {
                     Tag = "addShared",

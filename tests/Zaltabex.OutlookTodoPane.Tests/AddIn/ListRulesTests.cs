@@ -131,6 +131,27 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         }
 
         [Fact]
+        public void SettingsStore_StartsAndLogsTheFaultWhenASettingDoesNotRead()
+        {
+            // A fresh add-in start, in an AppDomain of its own, with a number stored as text.
+            using (var key = Registry.CurrentUser.CreateSubKey(@"Software\Zaltabex\OutlookTodoPane"))
+                key.SetValue("StartupDelay", "5");
+            var domain = AppDomain.CreateDomain("fresh start", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(StartSettingsStore);
+                Assert.Contains("System.InvalidCastException", File.ReadAllText(ErrorLogger.GetLogFilePath()));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                SettingsStore.Instance.SaveSettings(false);
+            }
+        }
+
+        static void StartSettingsStore() => Assert.NotNull(SettingsStore.Instance);
+
+        [Fact]
         public void OutlookFolderItem_FromString_ReadsThreeAndFourParts()
         {
             var three = OutlookFolderItem.FromString("Calendar;e1;s1");

@@ -244,7 +244,7 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
 
         bool Listed(string subject) => PaneHost.Rows<AppointmentItemControl>(host.Appointments).Any(r => PaneHost.Texts(r).Contains(subject));
 
-        /// <summary>Picks a day once the list is not loading (a pick while it loads is dropped), and waits for the list of that day.</summary>
+        /// <summary>Picks a day once the list is not loading, and waits for the list of that day.</summary>
         void ShowDay(DateTime day, Func<bool> shown)
         {
             host.WaitFor(() =>
@@ -330,7 +330,14 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         [Fact]
         public void PickingADayListsThatDay()
         {
+            var oldRow = host.Run(() => AppointmentRow("Budget planning"));
             ShowDay(Today.AddDays(1), () => Listed("Project review") && !Listed("Budget planning"));
+            Assert.True(oldRow.IsDisposed);
+            ShowDay(Today, () => Listed("Budget planning"));
+
+            // A day picked while the list still loads the one before is listed once that load ends.
+            host.Run(() => { host.Calendar.DateTime = Today.AddDays(2); host.Calendar.DateTime = Today.AddDays(1); });
+            host.WaitFor(() => Listed("Project review") && !Listed("Budget planning"), "the day picked while loading");
             ShowDay(Today, () => Listed("Budget planning"));
         }
 
@@ -393,6 +400,7 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         public void MailDroppedOnADayOpensANewAppointmentWithItsSubjectAndBody()
         {
             var day = Today.AddDays(4);
+            var start = day.Add(DateTime.Now.TimeOfDay).RoundUp(TimeSpan.FromMinutes(30));
             var mail = Folder(0, "mail").items.OfType<MailItemImpl>().Single(m => m.Subject == "Quarterly report draft");
             var at = CellOf(day);
             var opened = host.Opens(() =>
@@ -404,7 +412,7 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
                 data.SetData("FileContents", new MemoryStream());
                 Call(host.Calendar, "OnDragDrop", new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.All, DragDropEffects.Link));
             });
-            Assert.StartsWith($"Appointment 'Quarterly report draft' {day:yyyy-MM-dd} ", opened.Text);
+            Assert.StartsWith($"Appointment 'Quarterly report draft' {start:yyyy-MM-dd} ", opened.Text);
             Assert.EndsWith(mail.Body, host.Run(() => Fields(opened)));
             host.Run(() => { opened.Close(); host.App.explorer.Selected.Clear(); });
         }
@@ -444,6 +452,23 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
             });
             host.WaitFor(() => Listed("Car service"), "the new appointment");
             host.WaitFor(() => host.Calendar.SpecialDates.Contains(day), "its day in bold");
+
+            // One that starts before the picked day and ends after it.
+            var picked = Today.AddDays(10);
+            ShowDay(picked, () => !Listed("Car service"));
+            var spanning = host.Run(() =>
+            {
+                var item = (AppointmentItem)Folder(0, "calendar").Items.Add(OlItemType.olAppointmentItem);
+                item.Subject = "Conference abroad";
+                item.Start = picked.AddDays(-1).AddHours(8);
+                item.End = picked.AddDays(1).AddHours(18);
+                item.Save();
+                return item;
+            });
+            host.WaitFor(() => Listed("Conference abroad"), "the appointment over the picked day");
+            host.Run(() => spanning.Delete());
+            host.WaitFor(() => !host.Calendar.SpecialDates.Contains(picked), "the picked day no longer bold");
+            ShowDay(Today, () => Listed("Budget planning"));
         }
 
         [Fact]
@@ -472,6 +497,22 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
                 Assert.Equal(count + 1, privateTasks.items.Count);
                 Assert.Contains(privateTasks.items, i => i.Subject == "Water the plants");
                 host.WaitFor(() => TaskSubjects(list).Contains("Water the plants"), "the new task");
+
+                // Its flag completes it in that store, which is not the default one.
+                host.Run(() => Call(PaneHost.Rows<TaskItemControl>(list).Single(r => r.TaskItem.Subject == "Water the plants"), "icoTaskFlag_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                Assert.DoesNotContain("Water the plants", TaskSubjects(list));
+                Assert.True(privateTasks.items.OfType<TaskItemImpl>().Single(i => i.Subject == "Water the plants").Complete);
+
+                // Without task folders the pane's own box adds to the default tasks folder.
+                var defaultTasks = Folder(0, "tasks");
+                host.Run(() =>
+                {
+                    SettingsStore.Instance.TaskFolders = new List<OutlookFolderItem>();
+                    var box = PaneHost.All(host.Tasks).OfType<ButtonEdit>().Single();
+                    box.Text = "Order printer paper";
+                    Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                });
+                Assert.Contains(defaultTasks.items, i => i.Subject == "Order printer paper");
             }
             finally
             {
@@ -516,8 +557,14 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
             void Click(string item) => host.Run(() => Field<ToolStripMenuItem>(host.Tasks, item).PerformClick());
 
             Assert.Equal(Resources.NoDate, Headers().First());
+            var oldRow = host.Run(() => PaneHost.Rows<TaskItemControl>(host.Tasks).First());
+            // Also on a dark background, below the dividers' 20 steps darker.
+            var background = host.Run(() => host.Tasks.BackColor);
+            host.Run(() => host.Tasks.BackColor = Color.FromArgb(10, 10, 10));
             Click("menuGroupByCategory");
+            host.Run(() => host.Tasks.BackColor = background);
             Assert.Equal(new[] { "Customer", "Important", "Private", "Travel", "Work" }, Headers().Where(h => h != Resources.NoCategory));
+            Assert.True(oldRow.IsDisposed);
             Assert.Equal(1, PaneHost.Setting("TasksOrderByCategory"));
 
             Click("menuGroupByDueDate");
@@ -537,6 +584,8 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
         [Fact]
         public void SettingsDialogShowsTheSavedValues_OkSavesThemAndThePaneFollows()
         {
+            // Also after a save with no date format selected.
+            SettingsStore.Instance.CustomDateFormat = null;
             var dialog = host.Opens(() => Call(host.Pane, "btnSettings_Click", null, EventArgs.Empty));
             host.Run(() =>
             {
@@ -653,6 +702,13 @@ namespace Zaltabex.OutlookTodoPane.Tests.AddIn
                 }
                 Assert.All(counts[0], n => Assert.True(n > 0));
                 Assert.Equal(counts[0], counts[1]);
+
+                // An item falling on a Sunday moves to the Monday after it, and so do the later ones.
+                var createDemoItem = typeof(OutlookHelper).GetMethod("CreateDemoItem", BindingFlags.Static | BindingFlags.NonPublic);
+                var factor = createDemoItem.Invoke(null, new object[] { folders[0].Items, 2024, 3, 3, 9, 3, 10, "Sunday", OlBusyStatus.olBusy, false, 0 });
+                Assert.Equal(1, factor);
+                var sunday = folders[0].items.OfType<AppointmentItemImpl>().Single(a => a.Subject.StartsWith("Sunday"));
+                Assert.Equal((new DateTime(2024, 3, 4, 9, 0, 0), new DateTime(2024, 3, 4, 10, 0, 0)), (sunday.Start, sunday.End));
             }
             finally
             {

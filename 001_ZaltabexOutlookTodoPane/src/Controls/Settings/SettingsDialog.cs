@@ -258,8 +258,10 @@ namespace Zaltabex.OutlookTodoPane.Controls.Settings
             cmbDateFormat.Properties.Items.Clear();
             cmbDateFormat.Properties.Items.AddRange(SupportedDateFormat.GetSupportedDateFormats(cultInfo));
             // The stored format renders its preview in the newly chosen culture. Re-selecting it
-            // only works if it equals one of the freshly created list items.
-            SettingsInstance.CustomDateFormat.PreviewCulture = cultInfo;
+            // only works if it equals one of the freshly created list items; none is stored when
+            // the dialog was saved with no format selected.
+            if (SettingsInstance.CustomDateFormat != null)
+                SettingsInstance.CustomDateFormat.PreviewCulture = cultInfo;
             cmbDateFormat.SelectedItem = SettingsInstance.CustomDateFormat;
         }
 
