@@ -39,7 +39,7 @@ namespace Zaltabex.OutlookTodoPane
         public static string GetAppointmentStartRangeCriteria(DateTime start, DateTime end, bool handleToday, bool hideFreeBusyStatus = false)
         {
             //Form "g" -> kurzformat Datum/Uhrzeit
-            string criteria = String.Format("([Start] <= \"{0}\" AND [End] >= \"{1}\")", end.ToString("g").Trim(), start.ToString("g").Trim());
+            string criteria = String.Format("([Start] <= \"{0}\" AND [End] >= \"{1}\")", end.ToString(C_DATEFORMAT).Trim(), start.ToString(C_DATEFORMAT).Trim());
 
             // Only when both flags are set are free items (BusyStatus 0) left out. The single &
             // evaluates both sides, which does not matter for two bools.
@@ -86,7 +86,7 @@ namespace Zaltabex.OutlookTodoPane
 
             bool tempSwitch = false;
             string storeId = null ;
-            string entryId;
+            string folderId;
             string itemSubject = "";
 
             try
@@ -96,7 +96,7 @@ namespace Zaltabex.OutlookTodoPane
                 // The folder's store and entry ids go into every SimpleAppointment. The item's own
                 // EntryID is passed last.
                 storeId = folder.StoreID;
-                entryId = folder.EntryID;
+                folderId = folder.EntryID;
                 
                 folderItems = folder.Items;
                 // IncludeRecurrences must be set before sorting by [Start] and before Find, so
@@ -147,7 +147,7 @@ namespace Zaltabex.OutlookTodoPane
                                         //ignore Items in the past
                                         if (appItem.End >= DateTime.Now || (appItem.IsRecurring && appItem.End >= DateTime.Now) || appItem.AllDayEvent)
                                         {
-                                            retval.Add(new SimpleAppointment(storeId, entryId,
+                                            retval.Add(new SimpleAppointment(storeId, folderId,
                                                 appItem.Start, appItem.End, itemSubject,
                                                 body, appItem.Location, appItem.BusyStatus, categories, 
                                                 appItem.AllDayEvent, appItem.IsRecurring, appItem.EntryID)); //save to retval
@@ -159,7 +159,7 @@ namespace Zaltabex.OutlookTodoPane
                                         //Bei nicht Heute (also nur einen Tag laden) muss schon ein Conflict  oder eine Überlappung zu dem Zeitraum bei Nacht vorliegen; dh ein Termin von 0:00 - 7:00 der am Vortag zu Ende geht, kommt nur beim Vortag rein, nicht beim aktuellen Tag.
                                         if (!(end.Date == appItem.End.Date && end.Date != appItem.End.AddMinutes(-1).Date))
                                         {
-                                            retval.Add(new SimpleAppointment(storeId, entryId,
+                                            retval.Add(new SimpleAppointment(storeId, folderId,
                                                     appItem.Start, appItem.End, itemSubject,
                                                     body, appItem.Location, appItem.BusyStatus, categories,
                                                     appItem.AllDayEvent, appItem.IsRecurring, appItem.EntryID)); //save to retval
@@ -289,8 +289,7 @@ namespace Zaltabex.OutlookTodoPane
                         }
                         catch(Exception ex)
                         {
-                            ApplicationException x = new ApplicationException("Error reading folder " + folderInfo.Name, ex);
-                            ErrorLogger.Log(x);
+                            ErrorLogger.Log(new ApplicationException("Error reading folder " + folderInfo.Name, ex));
 
                             //issue error 
                             folderInfo.HasErrors = true;
@@ -363,14 +362,14 @@ namespace Zaltabex.OutlookTodoPane
                 nameSpace = Globals.ThisAddIn.Application.GetNamespace("MAPI");
                 if (nameSpace != null)
                 {
-                    string storeId = SettingsStore.Instance.DefaultCalendar;
-                    DebugTracer.Trace("load calendar: " + storeId);
+                    string calendarEntryId = SettingsStore.Instance.DefaultCalendar;
+                    DebugTracer.Trace("load calendar: " + calendarEntryId);
 
                     // The stored setting is used as a folder EntryID. Empty means the profile's
                     // default calendar.
-                    if (!String.IsNullOrEmpty(storeId))
+                    if (!String.IsNullOrEmpty(calendarEntryId))
                     {
-                        folder = nameSpace.GetFolderFromID(storeId);
+                        folder = nameSpace.GetFolderFromID(calendarEntryId);
                     }
                     else
                     {
@@ -522,8 +521,7 @@ namespace Zaltabex.OutlookTodoPane
                         }
                         catch(Exception ex)
                         {
-                            ApplicationException x = new ApplicationException("Error reading folder " + folderInfo.Name, ex);
-                            ErrorLogger.Log(x);
+                            ErrorLogger.Log(new ApplicationException("Error reading folder " + folderInfo.Name, ex));
 
                         }
                     }
@@ -722,7 +720,7 @@ namespace Zaltabex.OutlookTodoPane
         public static void OpenAppointment(SimpleAppointment appointment )
         {
             AppointmentItem appItem = null;
-            AppointmentItem appItem2 = null;
+            AppointmentItem occurrence = null;
             RecurrencePattern rPattern = null;
             try
             {
@@ -767,10 +765,10 @@ namespace Zaltabex.OutlookTodoPane
                                         appItem = null;
                                         GC.Collect();
 
-                                        appItem2 = rPattern.GetOccurrence(newDate);
-                                        if (appItem2 != null)
+                                        occurrence = rPattern.GetOccurrence(newDate);
+                                        if (occurrence != null)
                                         {
-                                            appItem2.Display(false);
+                                            occurrence.Display(false);
                                         }
                                     } //if (rPattern != null)
                                 } //else               
@@ -791,9 +789,9 @@ namespace Zaltabex.OutlookTodoPane
                 {
                     ReleaseComObject(rPattern);
                 }
-                if (appItem2 != null)
+                if (occurrence != null)
                 {
-                    ReleaseComObject(appItem2);
+                    ReleaseComObject(occurrence);
                 }
                 if (appItem != null)
                 {
@@ -802,7 +800,7 @@ namespace Zaltabex.OutlookTodoPane
 
                 rPattern = null;
                 appItem = null;
-                appItem2 = null;
+                occurrence = null;
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
             }
@@ -816,16 +814,16 @@ namespace Zaltabex.OutlookTodoPane
         public static void CalendarGotoDate(MAPIFolder folder, DateTime goToDate)
         {
             CalendarView objView = null;            
-            Explorer firstExplorer = null;
+            Explorer activeExplorer = null;
             Views viewCollection = null;
 
             try
             {
-                firstExplorer = Globals.ThisAddIn.Application.ActiveExplorer();
+                activeExplorer = Globals.ThisAddIn.Application.ActiveExplorer();
 
                 // The explorer switches to the folder first, so the view found below belongs to
                 // it.
-                firstExplorer.CurrentFolder = folder;
+                activeExplorer.CurrentFolder = folder;
 
                 viewCollection = folder.Views;
                 foreach (Microsoft.Office.Interop.Outlook.View view in viewCollection)
@@ -842,7 +840,7 @@ namespace Zaltabex.OutlookTodoPane
 
                 // If the folder has no calendar view, objView stays null, the following calls
                 // throw, and the error is logged.
-                firstExplorer.CurrentView = objView;
+                activeExplorer.CurrentView = objView;
                 objView.Apply();
                 objView.GoToDate(goToDate);
             }
@@ -857,9 +855,9 @@ namespace Zaltabex.OutlookTodoPane
                 {
                     ReleaseComObject(objView);
                 }
-                if (firstExplorer != null)
+                if (activeExplorer != null)
                 {
-                    ReleaseComObject(firstExplorer);
+                    ReleaseComObject(activeExplorer);
                 }
                 if (viewCollection != null)
                 {
@@ -867,7 +865,7 @@ namespace Zaltabex.OutlookTodoPane
                 }
 
                 objView = null;
-                firstExplorer = null;
+                activeExplorer = null;
                 viewCollection = null;
 
                 GC.Collect();
@@ -1145,9 +1143,9 @@ namespace Zaltabex.OutlookTodoPane
                 // Same multiset hash count as for appointments, using SimpleTask.GetHashCode.
                 Dictionary<int, int> all = new Dictionary<int, int>();
 
-                foreach (SimpleTask app in source)
+                foreach (SimpleTask task in source)
                 {
-                    int key = app.GetHashCode();
+                    int key = task.GetHashCode();
                     if (!all.ContainsKey(key))
                     {
                         all[key] = 1;
@@ -1158,9 +1156,9 @@ namespace Zaltabex.OutlookTodoPane
                     }
                 }
 
-                foreach (SimpleTask app in destination)
+                foreach (SimpleTask task in destination)
                 {
-                    int key = app.GetHashCode();
+                    int key = task.GetHashCode();
                     if (!all.ContainsKey(key))
                     {
                         return false;
@@ -1237,11 +1235,11 @@ namespace Zaltabex.OutlookTodoPane
 
                 if (table != null)
                 {
-                    string propertyTag = "http://schemas.microsoft.com/mapi/proptag/0x0E1D001E";
-                    string propertyTag2 = "http://schemas.microsoft.com/mapi/id/{00062003-0000-0000-C000-000000000046}/81050040";
-                    string propertyTag3 = "http://schemas.microsoft.com/mapi/id/{00062003-0000-0000-C000-000000000046}/81020005";
-                    string propertyTag4 = "http://schemas.microsoft.com/mapi/proptag/0x10910040";
-                    string propertyTag5 = "urn:schemas:calendar:created";
+                    string subjectTag = "http://schemas.microsoft.com/mapi/proptag/0x0E1D001E";
+                    string dueDateTag = "http://schemas.microsoft.com/mapi/id/{00062003-0000-0000-C000-000000000046}/81050040";
+                    string percentCompleteTag = "http://schemas.microsoft.com/mapi/id/{00062003-0000-0000-C000-000000000046}/81020005";
+                    string flagCompleteTimeTag = "http://schemas.microsoft.com/mapi/proptag/0x10910040";
+                    string createdTag = "urn:schemas:calendar:created";
 
                     // In the to-do branch no columns are added, so the fixed row indexes below
                     // follow the table's default column set.
@@ -1253,11 +1251,11 @@ namespace Zaltabex.OutlookTodoPane
                     {
                         // Extra columns are requested by schema name so they can be read by name
                         // below.
-                        table.Columns.Add(propertyTag);
-                        table.Columns.Add(propertyTag2);
-                        table.Columns.Add(propertyTag3);
-                        table.Columns.Add(propertyTag4);
-                        table.Columns.Add(propertyTag5);
+                        table.Columns.Add(subjectTag);
+                        table.Columns.Add(dueDateTag);
+                        table.Columns.Add(percentCompleteTag);
+                        table.Columns.Add(flagCompleteTimeTag);
+                        table.Columns.Add(createdTag);
                         
                         if (folder.DefaultItemType == OlItemType.olMailItem)
                         { table.Sort("[TaskDueDate]"); }
@@ -1280,8 +1278,8 @@ namespace Zaltabex.OutlookTodoPane
                             DateTime? lastModified = nextRow["LastModificationTime"];
                             DateTime? duedate;
                             DateTime? createDate;
-                            double? duration;
-                            bool? complete;
+                            double? percentComplete;
+                            bool? isRecurring;
 
                             string subject;
                             // Categories need the full item, which opens each row's item once
@@ -1293,27 +1291,27 @@ namespace Zaltabex.OutlookTodoPane
                                 subject = nextRow[2];
                                 createDate = nextRow[3];
                                 duedate = nextRow[6];
-                                duration = nextRow[7];
-                                complete = nextRow[8];
+                                percentComplete = nextRow[7];
+                                isRecurring = nextRow[8];
                             }
                             else
                             {
-                                subject = nextRow[propertyTag];
-                                duedate = nextRow[propertyTag2];
+                                subject = nextRow[subjectTag];
+                                duedate = nextRow[dueDateTag];
                                 // Values read by schema name come back in UTC and are turned into
                                 // local time here. Values read by default index are used as they
                                 // are.
                                 if (duedate != null)
                                     duedate = ((DateTime)duedate).ToLocalTime();
-                                duration = nextRow[propertyTag3];
-                                createDate = nextRow[propertyTag5];
+                                percentComplete = nextRow[percentCompleteTag];
+                                createDate = nextRow[createdTag];
                                 if (createDate != null)
                                     createDate = ((DateTime)createDate).ToLocalTime();
-                                // Completion is only known in the to-do branch.
-                                complete = null;
+                                // Recurrence is only known in the to-do branch.
+                                isRecurring = null;
                             }
 
-                            SimpleTask task = new SimpleTask(folderItem.FolderColor , folder.StoreID, folder.EntryID, entryId, subject, createDate, lastModified, messageClass, duedate, duration, complete, categories);
+                            SimpleTask task = new SimpleTask(folderItem.FolderColor , folder.StoreID, folder.EntryID, entryId, subject, createDate, lastModified, messageClass, duedate, percentComplete, isRecurring, categories);
                             items.Add(task);
                             ReleaseComObject(nextRow);
                             nextRow = null;
@@ -1381,12 +1379,11 @@ namespace Zaltabex.OutlookTodoPane
 
                         if (nextRow != null)
                         {
-                            // This variable holds the categories text, despite its name, and is
-                            // passed as the last constructor argument. nextRow[1] is the entry id
-                            // and nextRow[5] the message class.
-                            string messageClass = LoadObjectCategories(folder.StoreID , nextRow[1], nextRow[5]);
+                            // The categories text is passed as the last constructor argument.
+                            // nextRow[1] is the entry id and nextRow[5] the message class.
+                            string categories = LoadObjectCategories(folder.StoreID , nextRow[1], nextRow[5]);
 
-                            SimpleTask task = new SimpleTask(Color.White , folder.StoreID, folder.EntryID, nextRow[1], nextRow[2], nextRow[3], nextRow[4], nextRow[5], nextRow[6], nextRow[7], nextRow[8], messageClass);
+                            SimpleTask task = new SimpleTask(Color.White , folder.StoreID, folder.EntryID, nextRow[1], nextRow[2], nextRow[3], nextRow[4], nextRow[5], nextRow[6], nextRow[7], nextRow[8], categories);
                             items.Add(task);
                             ReleaseComObject(nextRow);
                             nextRow = null;
@@ -1417,16 +1414,16 @@ namespace Zaltabex.OutlookTodoPane
 
         private static void DebugTaskRow(MAPIFolder folder, Row nextRow)
         {
-            string test1 = nextRow[1];
-            string test2 = nextRow[2];
+            string entryId = nextRow[1];
+            string subject = nextRow[2];
             var values = nextRow.GetValues();
             var rowClass = nextRow.Class;
 
-            if (test1 == "EF000000AF1A6334C687B943AEF98284DD978992C460DF00")
+            if (entryId == "EF000000AF1A6334C687B943AEF98284DD978992C460DF00")
             {
-                MailItem o = (Globals.ThisAddIn.Application.Session.GetItemFromID(test1, folder.StoreID) as MailItem);
-                string test3 = o.TaskSubject;
-                ReleaseComObject(o);
+                MailItem mailItem = (Globals.ThisAddIn.Application.Session.GetItemFromID(entryId, folder.StoreID) as MailItem);
+                string taskSubject = mailItem.TaskSubject;
+                ReleaseComObject(mailItem);
             }
         }
 
@@ -1458,8 +1455,7 @@ namespace Zaltabex.OutlookTodoPane
                         }
                         catch(Exception ex)
                         {
-                            ApplicationException x = new ApplicationException("Error reading folder " + folderInfo.Name, ex);
-                            ErrorLogger.Log(x);
+                            ErrorLogger.Log(new ApplicationException("Error reading folder " + folderInfo.Name, ex));
                         }
                     }
 
@@ -1817,12 +1813,12 @@ namespace Zaltabex.OutlookTodoPane
                 // End of the current week is the coming Sunday, because Sunday counts as 0.
                 // Example: on a Wednesday (3) this adds 4 days. On a Sunday it adds 7 and points
                 // to the next Sunday.
-                DateTime thisWeek = now.AddDays(Convert.ToDouble(7 - (int)now.DayOfWeek));
-                DateTime temp = new DateTime(now.Year, now.Month, 1);
-                temp = temp.AddMonths(1);
+                DateTime thisWeek = now.AddDays(7 - (int)now.DayOfWeek);
+                DateTime firstOfNextMonth = new DateTime(now.Year, now.Month, 1);
+                firstOfNextMonth = firstOfNextMonth.AddMonths(1);
                 // Last day of the current month: the first of the month, plus one month, minus one
                 // day. Example: in February 2024 the result is the 29th.
-                DateTime thisMonth = temp.AddDays(-1);
+                DateTime thisMonth = firstOfNextMonth.AddDays(-1);
 
                 if (testDate.HasValue)
                 {
@@ -2009,7 +2005,7 @@ namespace Zaltabex.OutlookTodoPane
             AppointmentItem appInfo = null;
             // The caller passes the returned value into the next call, so weekend shifts add up
             // across one folder's items. Each folder starts again from today's offset.
-            int x = factor;
+            int nextFactor = factor;
 
             try
             {
@@ -2022,7 +2018,7 @@ namespace Zaltabex.OutlookTodoPane
                 {
                     int toMonday = start.Date.DayOfWeek == DayOfWeek.Saturday ? 2 : 1;
                     start = start.AddDays(toMonday);
-                    x += toMonday;
+                    nextFactor += toMonday;
                 }
                 appInfo.Start = start;
 
@@ -2042,7 +2038,7 @@ namespace Zaltabex.OutlookTodoPane
                 ReleaseComObject(appInfo);
                 appInfo = null;
 
-                return x;
+                return nextFactor;
             }
             catch (Exception)
             {
