@@ -176,7 +176,7 @@ namespace Zaltabex.OutlookTodoPane
 
                 // Loaded first so that the rest of the loading sequence is already traced when the
                 // flag is on.
-                EnableTraceLog = LoadSetting("EnableTraceLog", (int)0) == 1;
+                EnableTraceLog = LoadSetting("EnableTraceLog", 0) == 1;
 
                 if (EnableTraceLog)
                 {
@@ -185,8 +185,7 @@ namespace Zaltabex.OutlookTodoPane
 
                 DebugTracer.Trace("SettingsStore Loading Settings . . .");
 
-                Assembly execAssembly = Assembly.GetExecutingAssembly();
-                AssemblyVersion = execAssembly.GetName().Version;
+                AssemblyVersion = Assembly.GetExecutingAssembly().GetName().Version;
 
                 // Must run after AssemblyVersion is set and after EnableTraceLog is loaded,
                 // because it overwrites that flag in memory.
@@ -235,7 +234,7 @@ namespace Zaltabex.OutlookTodoPane
                 UpdateServiceUrl = LoadSetting("UpdateServiceUrl", "");
 
                 // TaskPane
-                TaskPaneVisibility = LoadSetting("Visible", (int)0) == 1;
+                TaskPaneVisibility = LoadSetting("Visible", 0) == 1;
                 TaskPaneWidth = LoadSetting("TaskPaneWidth", 225);
                 RefreshTimerInterval = LoadSetting("RefreshTimerInterval", 0);
                 // Runs asynchronously by default, meaning when the value is absent it is treated
@@ -245,7 +244,7 @@ namespace Zaltabex.OutlookTodoPane
                 // Clamps the delay to a minimum of 1. For example, a stored 0 or a negative value
                 // becomes 1.
                 StartupDelay = StartupDelay < 1 ? 1 : StartupDelay;
-                EnableExceptionLog = LoadSetting("EnableExceptionLog", (int)1) == 1;
+                EnableExceptionLog = LoadSetting("EnableExceptionLog", 1) == 1;
                 CultureInfo = LoadSetting("CultureInfo", "");
                 string activeCulture = Thread.CurrentThread.CurrentCulture.Name;
 
@@ -266,18 +265,18 @@ namespace Zaltabex.OutlookTodoPane
                     CultureInfo = CultureInfo.Substring(0, 2) + activeCulture.Substring(2);
                 }
 
-                DrawBoldDates = LoadSetting("DrawBoldDates", (int)1) == 1;
-                ShowTodayButton = LoadSetting("ShowTodayButton", (int)0) == 1;
+                DrawBoldDates = LoadSetting("DrawBoldDates", 1) == 1;
+                ShowTodayButton = LoadSetting("ShowTodayButton", 0) == 1;
 
                 // The enum is stored as a DWORD integer and parsed through its string form. The
                 // fallback to Default applies only when parsing fails.
-                if (Enum.TryParse<WeekNumberRule>(LoadSetting("WeekNumberRule", (int)-1).ToString(), out var weekRule))
+                if (Enum.TryParse<WeekNumberRule>(LoadSetting("WeekNumberRule", -1).ToString(), out var weekRule))
                     WeekNumberRule = weekRule;
                 else
                     WeekNumberRule = WeekNumberRule.Default;
 
-                if (Enum.TryParse<CalendarFirstDayOfWeek>(LoadSetting("FirstDayOfWeek", (int)-1).ToString(), out var weekDays))
-                    FirstDayOfWeek = weekDays;
+                if (Enum.TryParse<CalendarFirstDayOfWeek>(LoadSetting("FirstDayOfWeek", -1).ToString(), out var firstDay))
+                    FirstDayOfWeek = firstDay;
                 else
                     FirstDayOfWeek = CalendarFirstDayOfWeek.Default;
 
@@ -285,44 +284,44 @@ namespace Zaltabex.OutlookTodoPane
                 // culture.
                 CustomDateFormat = SupportedDateFormat.FromFormatString(LoadSetting("CustomDateFormat", ""), new System.Globalization.CultureInfo(CultureInfo));
 
-                ShowAppointmentList = LoadSetting("ShowAppointmentList", (int)1) == 1;
+                ShowAppointmentList = LoadSetting("ShowAppointmentList", 1) == 1;
                 DefaultCalendar = LoadSetting("DefaultCalendar", "");
                 MaxAppointments = LoadSetting("MaxAppointments", 30);
                 UpcommingAppointmentDays = LoadSetting("UpcommingAppointmentDays", 30);
-                DrawCategoryFullWidth = LoadSetting("DrawCategoryFullWidth", (int)0) == 1;
-                ShowToday = LoadSetting("ShowToday", (int)0) == 1;
-                HideFreeBusyStatus = LoadSetting("HideFreeBusyStatus", (int)0) == 1;
-                HideWeekNumbers = LoadSetting("HideWeekNumbers", (int)0) == 1;
+                DrawCategoryFullWidth = LoadSetting("DrawCategoryFullWidth", 0) == 1;
+                ShowToday = LoadSetting("ShowToday", 0) == 1;
+                HideFreeBusyStatus = LoadSetting("HideFreeBusyStatus", 0) == 1;
+                HideWeekNumbers = LoadSetting("HideWeekNumbers", 0) == 1;
                 // Each list is recreated before filling, so reloading does not append duplicates
                 // to the previous contents.
                 AppointmentFolders = new List<OutlookFolderItem>();
                 OutlookFolderItemFromXmlString(AppointmentFolders, LoadSetting("AppointmentFolders", ""));
 
-                ShowTaskList = LoadSetting("ShowTaskList", (int)1) == 1;
+                ShowTaskList = LoadSetting("ShowTaskList", 1) == 1;
                 MaxTasks = LoadSetting("MaxTasks", 30);
-                ShowTaskDueDate = LoadSetting("ShowTaskDueDate", (int)0) == 1;
-                DrawTaskCategoryFullWidth = LoadSetting("DrawTaskCategoryFullWidth", (int)0) == 1;
-                TasksGroupItemsEnabled = LoadSetting("TasksGroupItemsEnabled", (int)1) == 1;
-                TasksOrderByCategory = LoadSetting("TasksOrderByCategory", (int)0) == 1;
-                TasksOrderByEmptyDueDateLast = LoadSetting("TasksOrderByEmptyDueDateLast", (int)0) == 1;
-                TasksOverdueRedColor = LoadSetting("TasksOverdueRedColor", (int)0) == 1;
+                ShowTaskDueDate = LoadSetting("ShowTaskDueDate", 0) == 1;
+                DrawTaskCategoryFullWidth = LoadSetting("DrawTaskCategoryFullWidth", 0) == 1;
+                TasksGroupItemsEnabled = LoadSetting("TasksGroupItemsEnabled", 1) == 1;
+                TasksOrderByCategory = LoadSetting("TasksOrderByCategory", 0) == 1;
+                TasksOrderByEmptyDueDateLast = LoadSetting("TasksOrderByEmptyDueDateLast", 0) == 1;
+                TasksOverdueRedColor = LoadSetting("TasksOverdueRedColor", 0) == 1;
                 TaskFolders = new List<OutlookFolderItem>();
                 OutlookFolderItemFromXmlString(TaskFolders, LoadSetting("TaskFolders", ""));
 
-                CalendarSplitterPosition = LoadSetting("CalendarSplitterPosition", (int)0);
-                ContentSplitterPosition = LoadSetting("ContentSplitterPosition", (int)0);
+                CalendarSplitterPosition = LoadSetting("CalendarSplitterPosition", 0);
+                ContentSplitterPosition = LoadSetting("ContentSplitterPosition", 0);
 
-                long val = LoadSetting("CheckVal", (long)0);
-                if (val != 0)
+                long lastCheckTicks = LoadSetting("CheckVal", (long)0);
+                if (lastCheckTicks != 0)
                 {
-                    LastUpdateCheck = new DateTime(val);
+                    LastUpdateCheck = new DateTime(lastCheckTicks);
                 }
                 else
                 {
                     LastUpdateCheck = new DateTime(1970, 1, 1);
                 }
 
-                TempSwitch = LoadSetting("TempSwitch", (int)0) == 1;
+                TempSwitch = LoadSetting("TempSwitch", 0) == 1;
             }
             catch (Exception ex)
             {
@@ -333,13 +332,13 @@ namespace Zaltabex.OutlookTodoPane
         private void HandleUpdateVersion() {
             // A malformed stored version makes Version.Parse throw here, which ends LoadSettings
             // in its catch.
-            string latestVersionStr = LoadSetting("Version", "");
-            if (!string.IsNullOrEmpty(latestVersionStr)) {
-                var latestVersion = Version.Parse(latestVersionStr);
+            string savedVersionStr = LoadSetting("Version", "");
+            if (!string.IsNullOrEmpty(savedVersionStr)) {
+                var savedVersion = Version.Parse(savedVersionStr);
                 // This is a one-time migration for installs last saved by a version below 2.0.2.3.
                 // Trace logging is turned off and persisted. "Version" is only written in
                 // SaveSettings, so this runs on every start until the settings are saved again.
-                if (AssemblyVersion != latestVersion && latestVersion < new Version(2, 0, 2, 3)) {
+                if (AssemblyVersion != savedVersion && savedVersion < new Version(2, 0, 2, 3)) {
                     EnableTraceLog = false;
                     SaveSetting("EnableTraceLog", (EnableTraceLog ? 1 : 0), RegistryValueKind.DWord);
                     DebugTracer.DisableTrace();
@@ -383,9 +382,9 @@ namespace Zaltabex.OutlookTodoPane
         /// Always XML, for both saving and the diagnostic output, matching the "&lt;" check used
         /// when reading.
         /// </summary>
-        private string OutlookFolderItemToXmlString(List<OutlookFolderItem> obj)
+        private string OutlookFolderItemToXmlString(List<OutlookFolderItem> folders)
         {
-            return Utility.XmlSerialize(obj);
+            return Utility.XmlSerialize(folders);
         }
         private void OutlookFolderItemFromXmlString(List<OutlookFolderItem> outlookFolderList, string objString)
         {
@@ -415,22 +414,22 @@ namespace Zaltabex.OutlookTodoPane
             Font defaultBoldFont = null;
             try
             {
-                defaultFont = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-                defaultBoldFont = new Font("Segoe UI Semibold", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                defaultFont = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
+                defaultBoldFont = new Font("Segoe UI Semibold", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
             }
             catch
             {
-                defaultFont = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-                defaultBoldFont = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                defaultFont = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
+                defaultBoldFont = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
             }
 
             DefaultFont = defaultFont;
             // Dark grey, RGB 59,59,59, for regular text. The bold colour below is a lighter grey,
             // 119,119,119.
-            DefaultBlackFontColor = Color.FromArgb(((int)(((byte)(59)))), ((int)(((byte)(59)))), ((int)(((byte)(59)))));
+            DefaultBlackFontColor = Color.FromArgb(59, 59, 59);
 
             DefaultBoldFont = defaultBoldFont;
-            DefaultBoldBlackFontColor = Color.FromArgb(((int)(((byte)(119)))), ((int)(((byte)(119)))), ((int)(((byte)(119)))));
+            DefaultBoldBlackFontColor = Color.FromArgb(119, 119, 119);
         }
 
 

@@ -115,8 +115,7 @@ namespace Zaltabex.OutlookTodoPane.Settings
                     dlg.SharedFolderType = this.SharedFolderType;
                     // Owning the dialog by the hosting form keeps it modal over the settings
                     // window.
-                    var rst = dlg.ShowDialog(this.FindForm());
-                    if (rst == DialogResult.OK && dlg.SelectedItem != null)
+                    if (dlg.ShowDialog(this.FindForm()) == DialogResult.OK && dlg.SelectedItem != null)
                     {
                         // The recipient is part of the title, so one calendar shared by different
                         // people yields distinct entries.
@@ -269,8 +268,7 @@ namespace Zaltabex.OutlookTodoPane.Settings
                 // white, which matches the result on cancel.
                 dlg.CustomColors = new int[] { 16246477, 10345926, 10864631, 13092810, 8639989, 15327397, 14923000, 10665420, 11053302 };
                 dlg.Color = Color.White;
-                var rst = dlg.ShowDialog(this.FindForm());
-                if (rst == DialogResult.OK)
+                if (dlg.ShowDialog(this.FindForm()) == DialogResult.OK)
                 {
                     return dlg.Color;
                 }

@@ -7,7 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using ssn = Microsoft.Office.Interop.Outlook;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace Zaltabex.OutlookTodoPane.Controls.Settings
 {
@@ -68,7 +68,7 @@ namespace Zaltabex.OutlookTodoPane.Controls.Settings
             SaveSettings();
         }
 
-        private string GetcmbLanguageVal()
+        private string GetSelectedCultureName()
         {
             // Assumes a culture name of at least two characters. It keeps the region part, so
             // "de-AT" gives "-AT" and English becomes "en-AT".
@@ -115,22 +115,22 @@ namespace Zaltabex.OutlookTodoPane.Controls.Settings
             SettingsInstance.EnableExceptionLog = chkEnableLogfile.Checked;
             SettingsInstance.EnableTraceLog = chkEnableTrace.Checked;
 
-            SettingsInstance.CultureInfo = GetcmbLanguageVal();
+            SettingsInstance.CultureInfo = GetSelectedCultureName();
 
             // Both combos hold enum names as strings. A name that does not parse falls back to
             // Default rather than keeping the old value.
-            if (Enum.TryParse(cmbWeekNrRule.EditValue.ToString(), out DevExpress.XtraEditors.Controls.WeekNumberRule val))
+            if (Enum.TryParse(cmbWeekNrRule.EditValue.ToString(), out DevExpress.XtraEditors.Controls.WeekNumberRule weekRule))
             {
-                SettingsInstance.WeekNumberRule = val;
+                SettingsInstance.WeekNumberRule = weekRule;
             }
             else
             {
                 SettingsInstance.WeekNumberRule = DevExpress.XtraEditors.Controls.WeekNumberRule.Default; 
             }
 
-            if (Enum.TryParse(cmbFirstDayOfWeek.EditValue.ToString(), out CalendarFirstDayOfWeek fvval))
+            if (Enum.TryParse(cmbFirstDayOfWeek.EditValue.ToString(), out CalendarFirstDayOfWeek firstDay))
             {
-                SettingsInstance.FirstDayOfWeek = fvval;
+                SettingsInstance.FirstDayOfWeek = firstDay;
             }
             else
             {
@@ -156,8 +156,7 @@ namespace Zaltabex.OutlookTodoPane.Controls.Settings
             {
                 // Each menu element's Tag holds its page index as a string ("0" to "5"). The tags
                 // must stay in the same order as navFrame.Pages.
-                int newIndx = Convert.ToInt32(e.Element.Tag);
-                navFrame.SelectedPageIndex = newIndx;
+                navFrame.SelectedPageIndex = Convert.ToInt32(e.Element.Tag);
             }
         }
 
@@ -244,7 +243,7 @@ namespace Zaltabex.OutlookTodoPane.Controls.Settings
         private void CmbLanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
             CultureInfo cultInfo;
-            string language = GetcmbLanguageVal();
+            string language = GetSelectedCultureName();
             if (!String.IsNullOrEmpty(language))
             {
                 cultInfo = new CultureInfo(language);
@@ -392,11 +391,11 @@ namespace Zaltabex.OutlookTodoPane.Controls.Settings
 
             // Filled from the saved appointment folders, so folders added on the appointment page
             // only appear after saving and reopening.
-            foreach (OutlookFolderItem calItme in SettingsStore.Instance.AppointmentFolders)
+            foreach (OutlookFolderItem calendarFolder in SettingsStore.Instance.AppointmentFolders)
             {
-                cmbDemoPrivateCal.Properties.Items.Add(calItme);
-                cmbDemoBusinessCal.Properties.Items.Add(calItme);
-                cmbDemoMeetingCal.Properties.Items.Add(calItme);
+                cmbDemoPrivateCal.Properties.Items.Add(calendarFolder);
+                cmbDemoBusinessCal.Properties.Items.Add(calendarFolder);
+                cmbDemoMeetingCal.Properties.Items.Add(calendarFolder);
             }
         }
 
@@ -441,17 +440,17 @@ namespace Zaltabex.OutlookTodoPane.Controls.Settings
 
         private void btnTest_Click(object sender, EventArgs e)
         {
-            using (SharedFolderPicker p = new SharedFolderPicker())
+            using (SharedFolderPicker picker = new SharedFolderPicker())
             {
-                p.SharedFolderType = ssn.OlDefaultFolders.olFolderCalendar;
+                picker.SharedFolderType = Outlook.OlDefaultFolders.olFolderCalendar;
 
-                if (p.ShowDialog(this) == DialogResult.OK)
+                if (picker.ShowDialog(this) == DialogResult.OK)
                 {
-                    if (p.SelectedItem != null)
+                    if (picker.SelectedItem != null)
                     {
-                        string displayItem = $"{p.SelectedItem.Name} ({p.SelectedRecipient})";
-                        string itemID = p.SelectedItem.EntryId;
-                        string StoreId = p.SelectedItem.StoreId;
+                        string displayItem = $"{picker.SelectedItem.Name} ({picker.SelectedRecipient})";
+                        string itemID = picker.SelectedItem.EntryId;
+                        string StoreId = picker.SelectedItem.StoreId;
 
                     }
                 }

@@ -17,8 +17,8 @@ namespace Zaltabex.OutlookTodoPane.Controls.Settings
         protected override bool CheckFolder(MAPIFolder folder)
         {
             // Rejects only a folder whose parent is not the namespace root and whose default item
-            // type is neither 0 nor task; store roots always pass.
-            if (folder.Parent.GetType().Name != "NameSpaceClass" && folder.DefaultItemType != 0 && folder.DefaultItemType != OlItemType.olTaskItem)
+            // type is neither mail nor task; store roots always pass.
+            if (folder.Parent.GetType().Name != "NameSpaceClass" && folder.DefaultItemType != OlItemType.olMailItem && folder.DefaultItemType != OlItemType.olTaskItem)
             {
                 MessageBox.Show(
                     Resources.ThisFolderIsNotAValidTaskfolder,
