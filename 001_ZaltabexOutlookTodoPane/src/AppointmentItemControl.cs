@@ -24,27 +24,27 @@ namespace Zaltabex.OutlookTodoPane
         void AdjustControls()
         {
             int ctrlHeight = txtTime.Height;
-            // Despite its name, this holds the x position where the next control starts.
-            int currentTop = txtTime.Right;
+            // The x position where the next control starts.
+            int currentLeft = txtTime.Right;
 
             // Centres the 15-pixel icons vertically. For example, a row height of 19 gives (19 -
             // 15) / 2 = 2.
             int busyControlTop = (int)Math.Round((ctrlHeight - 15.0) / 2, 0);
             busyState.Top = busyControlTop;
-            busyState.Left = currentTop;
+            busyState.Left = currentLeft;
             busyState.Height = 15;
 
-            currentTop += busyState.Width;
+            currentLeft += busyState.Width;
 
             //category
             category.Top = busyControlTop;
-            category.Left = currentTop;
+            category.Left = currentLeft;
             category.Height = 15;
-            currentTop += category.Width;
+            currentLeft += category.Width;
 
-            txtText.Left = currentTop;
+            txtText.Left = currentLeft;
             txtText.Height = ctrlHeight;
-            txtText.Width = this.Width - currentTop;
+            txtText.Width = this.Width - currentLeft;
 
             EnsureLocationControl();
         }

@@ -210,13 +210,13 @@ namespace Zaltabex.OutlookTodoPane
 
             DebugTracer.Trace("Execute Timer ReloadAppointments");
 
-            Tuple<DateTime, DateTime> prm = timer.Tag as Tuple<DateTime, DateTime>;
+            Tuple<DateTime, DateTime> dateRange = timer.Tag as Tuple<DateTime, DateTime>;
 
             if (IsHandleCreated)
             {
                 BeginInvoke(new MethodInvoker(() =>
                 {
-                    ReloadAppointmentsEx(prm.Item1, prm.Item2);
+                    ReloadAppointmentsEx(dateRange.Item1, dateRange.Item2);
                 }));
             }
             else
@@ -346,7 +346,7 @@ namespace Zaltabex.OutlookTodoPane
                 LoadAppointmentsAsyncInternal(parameters.Date, parameters.ClearCache);
         }
 
-        private void LoadDataAsync(DateTime cd, bool clearCache)
+        private void LoadDataAsync(DateTime date, bool clearCache)
         {
             try
             {
@@ -359,26 +359,26 @@ namespace Zaltabex.OutlookTodoPane
                 // 23:59:59.
                 if (IsSelectedDateToday)
                 {
-                    startDate = cd.Date;
+                    startDate = date.Date;
                     endDate = startDate.AddDays(SettingsStore.Instance.UpcommingAppointmentDays);
                 }
                 else
                 {
-                    startDate = cd.Date;
-                    endDate = cd.Date.AddHours(23).AddMinutes(59).AddSeconds(59);
+                    startDate = date.Date;
+                    endDate = date.Date.AddHours(23).AddMinutes(59).AddSeconds(59);
                 }
 
-                List<SimpleAppointment> sa = OutlookHelper.FindActiveAppointments(startDate, endDate, IsSelectedDateToday, SettingsStore.Instance.MaxAppointments);
+                List<SimpleAppointment> appointments = OutlookHelper.FindActiveAppointments(startDate, endDate, IsSelectedDateToday, SettingsStore.Instance.MaxAppointments);
 
                 // A null result empties the cache. Because the equality check below then skips the
                 // rebuild, the controls shown stay as they were.
-                if (sa == null || clearCache)
+                if (appointments == null || clearCache)
                 {
                     lock (Cache)
                         Cache.Clear();
                 }
 
-                if (sa != null && !OutlookHelper.CheckForEquality(sa, Cache))
+                if (appointments != null && !OutlookHelper.CheckForEquality(appointments, Cache))
                 {
                     DebugTracer.Trace(string.Format("Async => Loading appointments ({0} - {1})", startDate, endDate));
 
@@ -387,7 +387,7 @@ namespace Zaltabex.OutlookTodoPane
                     lock (Cache)
                     {
                         Cache.Clear();
-                        Cache.AddRange(sa);
+                        Cache.AddRange(appointments);
                     }
 
                     if (IsHandleCreated)

@@ -3,7 +3,6 @@ namespace Zaltabex.OutlookTodoPane
     using Microsoft.Office.Interop.Outlook;
     using System.Collections.Generic;
     using System.Drawing;
-    using C = Microsoft.Office.Interop.Outlook.Categories;
 
     /// <summary>
     /// Singleton cache of category colours, keyed first by store ID and then by category name. The
@@ -39,7 +38,7 @@ namespace Zaltabex.OutlookTodoPane
         /// A category name met twice makes Add throw, and the catch then keeps only the categories
         /// added before it. A null collection gives an empty dictionary.
         /// </summary>
-        private Dictionary<string, OutlookCatagory> LoadCategories(C categories)
+        private Dictionary<string, OutlookCatagory> LoadCategories(Categories categories)
         {
             Dictionary<string, OutlookCatagory> cache = new Dictionary<string, OutlookCatagory>();
             try
@@ -65,11 +64,11 @@ namespace Zaltabex.OutlookTodoPane
         /// store that cannot be resolved is left out of the cache, so lookups for it fall through
         /// to the fallback.
         /// </summary>
-        private void LoadStoreCategories(string storeId, string name)
+        private void LoadStoreCategories(string storeId, string folderName)
         {
             try
             {
-                C storeCategories = null;
+                Categories storeCategories = null;
                 if (storeId == "Fallback")
                 {
                     storeCategories = Globals.ThisAddIn.Application.Session.Categories;
@@ -90,7 +89,7 @@ namespace Zaltabex.OutlookTodoPane
             }
             catch (System.Exception ex)
             {
-                ErrorLogger.Log(new System.ApplicationException(string.Concat("Error loading categories for ", name, " in store ", storeId), ex));
+                ErrorLogger.Log(new System.ApplicationException(string.Concat("Error loading categories for ", folderName, " in store ", storeId), ex));
             }
         }
 
@@ -143,7 +142,7 @@ namespace Zaltabex.OutlookTodoPane
         /// </summary>
         private Color GetColor(string storeId, string name, Color defaultColor)
         {
-            var store = string.IsNullOrEmpty(storeId) ? "Fallback" : storeId;
+            var storeKey = string.IsNullOrEmpty(storeId) ? "Fallback" : storeId;
             try
             {
                 string catName = name;
@@ -157,8 +156,8 @@ namespace Zaltabex.OutlookTodoPane
                 {
                     // A null catName makes ContainsKey throw, and the catch then returns
                     // defaultColor.
-                    if (StoreCache.ContainsKey(store) && StoreCache[store].ContainsKey(catName))
-                        return StoreCache[store][catName].Color == Color.White ? defaultColor : StoreCache[store][catName].Color;
+                    if (StoreCache.ContainsKey(storeKey) && StoreCache[storeKey].ContainsKey(catName))
+                        return StoreCache[storeKey][catName].Color == Color.White ? defaultColor : StoreCache[storeKey][catName].Color;
                     else if (StoreCache.ContainsKey("Fallback") && StoreCache["Fallback"].ContainsKey(catName))
                         return StoreCache["Fallback"][catName].Color == Color.White ? defaultColor : StoreCache["Fallback"][catName].Color;
 

@@ -80,7 +80,7 @@ namespace Zaltabex.OutlookTodoPane
                 {
                     var dt = this.LastHitDate;
                     var name = e.ClickedItem.OwnerItem?.Name ?? e.ClickedItem.Name;
-                    var folder = e.ClickedItem.Tag == null ? null : e.ClickedItem.Tag as OutlookFolderItem;
+                    var folder = e.ClickedItem.Tag as OutlookFolderItem;
 
                     if (name == dnCtxMenuNewApp.Name)
                     {

@@ -178,15 +178,15 @@ namespace Zaltabex.OutlookTodoPane
         {
             try
             {
-                string mytext = "";
+                string toolTipText = "";
 
                 toolTip.IsBalloon = false;
-                toolTip.SetToolTip(this, mytext);
-                toolTip.SetToolTip(txtText, mytext);
+                toolTip.SetToolTip(this, toolTipText);
+                toolTip.SetToolTip(txtText, toolTipText);
                 
                 if (txtDueDate != null)
                 {
-                    toolTip.SetToolTip(txtDueDate, mytext);
+                    toolTip.SetToolTip(txtDueDate, toolTipText);
                 }
             }
             catch (Exception ex)

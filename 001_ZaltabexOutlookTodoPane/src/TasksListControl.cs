@@ -375,9 +375,9 @@ namespace Zaltabex.OutlookTodoPane
                 bool sortByCategory = menuGroupByCategory.Checked;
                 bool OrderByEmptyDueDateLast = menuNullDueDateLast.Checked;
 
-                // A divider colour 20 units darker than the background per channel. Example:
+                // A group header colour 20 units darker than the background per channel. Example:
                 // background 240,240,240 gives 220,220,220; a channel below 20 gives 0.
-                var hrColor = Color.FromArgb(Math.Max(BackColor.R - 20, 0), Math.Max(BackColor.G - 20, 0), Math.Max(BackColor.B - 20, 0));
+                var headerColor = Color.FromArgb(Math.Max(BackColor.R - 20, 0), Math.Max(BackColor.G - 20, 0), Math.Max(BackColor.B - 20, 0));
                 // Backgrounds with perceived brightness of 151 or less get white label text so it
                 // stays readable.
                 if (Utility.PerceivedBrightness(this.BackColor) <= 151)
@@ -429,7 +429,7 @@ namespace Zaltabex.OutlookTodoPane
                         if (!string.IsNullOrEmpty(groupName) && groupNameCurrent != groupName)
                         {
                             // new Group
-                            controls.Add(new TaskHeaderControl(groupName, hrColor));
+                            controls.Add(new TaskHeaderControl(groupName, headerColor));
                         }
                     }
 
@@ -444,7 +444,7 @@ namespace Zaltabex.OutlookTodoPane
                 if (groupItems && !string.IsNullOrEmpty(groupName))
                 {
                     // new Group
-                    controls.Add(new TaskHeaderControl(groupName, hrColor));
+                    controls.Add(new TaskHeaderControl(groupName, headerColor));
                 }
 
                 contentPanel.Controls.AddRange(controls.ToArray());
