@@ -11,20 +11,20 @@ namespace Zaltabex.OutlookTodoPane {
         public string Name { get; protected set; }
         public Color Color { get; protected set; }
 
-        public OutlookCatagory(string id, string name, Microsoft.Office.Interop.Outlook.OlCategoryColor colorName) {
+        public OutlookCatagory(string id, string name, Microsoft.Office.Interop.Outlook.OlCategoryColor categoryColor) {
             Name = name;
             CategoryID = id;
             // Resolved once here, so Color is fixed for the object's life; an unknown code is
             // logged at construction and never again for this instance.
-            Color = ColorFromOlCategory(colorName);
+            Color = ColorFromOlCategory(categoryColor);
         }
 
         //https://docs.microsoft.com/en-us/office/vba/api/outlook.olcategorycolor
         //https://docs.microsoft.com/en-us/office/vba/api/excel.xlrgbcolor
-        protected Color ColorFromOlCategory(Microsoft.Office.Interop.Outlook.OlCategoryColor colorName) {
+        protected Color ColorFromOlCategory(Microsoft.Office.Interop.Outlook.OlCategoryColor categoryColor) {
             // Each code maps to one fixed RGB value with full alpha; a new enum member falls
             // through to the default branch until a case is added here.
-            switch (colorName) {
+            switch (categoryColor) {
                 // "No colour" maps to white rather than transparent, so an uncoloured category
                 // tints a task the same as an unrecognised one.
                 case Microsoft.Office.Interop.Outlook.OlCategoryColor.olCategoryColorNone: return Color.White;
@@ -56,7 +56,7 @@ namespace Zaltabex.OutlookTodoPane {
                 default:
                     // Logged rather than thrown so one unrecognised code does not stop the pane
                     // from building; the category still gets a usable colour.
-                    ErrorLogger.Log(new ApplicationException("Unknown CategoryColor " + colorName.ToString()));
+                    ErrorLogger.Log(new ApplicationException("Unknown CategoryColor " + categoryColor.ToString()));
                     // Same result as olCategoryColorNone, so an unknown code and "no colour" look
                     // alike on screen and only the log tells them apart.
                     return Color.White;

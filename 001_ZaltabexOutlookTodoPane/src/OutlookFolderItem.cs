@@ -21,7 +21,7 @@ namespace Zaltabex.OutlookTodoPane
         /// such as "White", because Color itself is not written.
         /// </summary>
         [XmlElement("FolderColor")]
-        public string ClrGridHtml
+        public string FolderColorHtml
         {
             get {
                 return ColorTranslator.ToHtml(FolderColor);

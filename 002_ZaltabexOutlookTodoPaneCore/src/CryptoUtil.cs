@@ -33,8 +33,8 @@ namespace Zaltabex.OutlookTodoPane.Core
 					{
 						rsa.PersistKeyInCsp = false;
 						rsa.FromXmlString(xmlKey);
-						var encyptByteArray = Convert.FromBase64String(encryptedValue);
-						byte[] bytePlain = DecryptData(rsa, encyptByteArray);
+						var encryptedBytes = Convert.FromBase64String(encryptedValue);
+						byte[] bytePlain = DecryptData(rsa, encryptedBytes);
 						// Bytes are read as UTF-16, matching Encrypt, so each character takes two
 						// bytes.
 						result = ByteConverter.GetString(bytePlain);
@@ -89,9 +89,8 @@ namespace Zaltabex.OutlookTodoPane.Core
 		/// <returns></returns>
 		public static byte[] EncryptData(RSACryptoServiceProvider rsa, byte[] data2Encrypt)
 		{
-			var inData2Encrypt = data2Encrypt;
 			if (data2Encrypt.Length <= blocksize)
-				return rsa.Encrypt(inData2Encrypt, false);
+				return rsa.Encrypt(data2Encrypt, false);
 
 			// Call encryption for each Byte-blocksize of the input array
 
@@ -108,10 +107,10 @@ namespace Zaltabex.OutlookTodoPane.Core
 			// Resultarray length: |128.|128.|...|n*128Bytes]
 			//                     |1024|1024|...|n*1024Bits]
 
-			var blockCount = inData2Encrypt.Length / blocksize;
+			var blockCount = data2Encrypt.Length / blocksize;
 			// Example: 300 bytes gives 2 full blocks and a 66-byte rest, so the output is 3 * 128
 			// = 384 bytes.
-			var blockRest = inData2Encrypt.Length % blocksize;
+			var blockRest = data2Encrypt.Length % blocksize;
 
 			var resultSize = 0;
 			if (blockRest > 0)
@@ -138,7 +137,7 @@ namespace Zaltabex.OutlookTodoPane.Core
 			for (var packindex = 0; packindex < blockCount; packindex++)
 			{
 				buffer.Initialize();
-				Buffer.BlockCopy(inData2Encrypt, bufferPosition, buffer, 0, blocksize);
+				Buffer.BlockCopy(data2Encrypt, bufferPosition, buffer, 0, blocksize);
 
 				Buffer.BlockCopy(rsa.Encrypt(buffer, false), 0, rawData, outbufferPosition, 128);
 				bufferPosition += blocksize;
@@ -152,7 +151,7 @@ namespace Zaltabex.OutlookTodoPane.Core
 				// padding bytes.
 				var tailBuffer = new byte[blockRest];
 				tailBuffer.Initialize();
-				Buffer.BlockCopy(inData2Encrypt, bufferPosition, tailBuffer, 0, blockRest);
+				Buffer.BlockCopy(data2Encrypt, bufferPosition, tailBuffer, 0, blockRest);
 
 				Buffer.BlockCopy(rsa.Encrypt(tailBuffer, false), 0, rawData, outbufferPosition, 128);
 			}
@@ -168,10 +167,9 @@ namespace Zaltabex.OutlookTodoPane.Core
 		/// <returns></returns>
 		public static byte[] DecryptData(RSACryptoServiceProvider rsa, byte[] data2Decrypt)
 		{
-			var inData2Decrypt = data2Decrypt;
 			// Input of up to 117 bytes is handled as a single RSA block.
-			if (inData2Decrypt.Length <= blocksize)
-				return rsa.Decrypt(inData2Decrypt, false);
+			if (data2Decrypt.Length <= blocksize)
+				return rsa.Decrypt(data2Decrypt, false);
 
 			// Call decryption for each Byte-blocksize of the input array
 
@@ -181,45 +179,45 @@ namespace Zaltabex.OutlookTodoPane.Core
 
 			// Resultarray length: |128.|128.|...|n*128Bytes]
 
-			var blockCount = inData2Decrypt.Length / 128;
+			var blockCount = data2Decrypt.Length / 128;
 
 			// All blocks except the last are assumed to decrypt to a full 117 bytes; only the last
 			// may be shorter. Example: 384 input bytes give 234 bytes here plus the tail.
 			var rawbytes = new byte[blocksize * (blockCount - 1)];
 
 			var cryptbuffer = new byte[128]; // Encrypting with 1024Bits key --> (1024/8)=128]
-			var OUTbuffer = new byte[blocksize];
+			var outBuffer = new byte[blocksize];
 
 			var bufferspos = 0; // copy buffer
 			var dataposition = 0; // Buffer position for decryption
 
 			cryptbuffer.Initialize();
-			OUTbuffer.Initialize();
+			outBuffer.Initialize();
 
-			byte[] helpbuffer;
+			byte[] lastBlock;
 			byte[] rawData;
 
 			for (var idx = 0; idx < blockCount - 1; idx++)
 			{
 				cryptbuffer.Initialize();
-				Buffer.BlockCopy(inData2Decrypt, dataposition, cryptbuffer, 0, 128);
+				Buffer.BlockCopy(data2Decrypt, dataposition, cryptbuffer, 0, 128);
 				Buffer.BlockCopy(rsa.Decrypt(cryptbuffer, false), 0, rawbytes, bufferspos, blocksize);
 				bufferspos += blocksize;
 				dataposition += 128;
 			}
 
 			cryptbuffer.Initialize();
-			Buffer.BlockCopy(inData2Decrypt, dataposition, cryptbuffer, 0, 128);
+			Buffer.BlockCopy(data2Decrypt, dataposition, cryptbuffer, 0, 128);
 
 			// decrypt last segment of array
-			helpbuffer = rsa.Decrypt(cryptbuffer, false);
+			lastBlock = rsa.Decrypt(cryptbuffer, false);
 
 			// append last segment
-			rawData = new byte[rawbytes.Length + helpbuffer.Length];
+			rawData = new byte[rawbytes.Length + lastBlock.Length];
 
 			rawbytes.Initialize();
 			Buffer.BlockCopy(rawbytes, 0, rawData, 0, rawbytes.Length);
-			Buffer.BlockCopy(helpbuffer, 0, rawData, rawbytes.Length, helpbuffer.Length);
+			Buffer.BlockCopy(lastBlock, 0, rawData, rawbytes.Length, lastBlock.Length);
 
 			return rawData;
 		}

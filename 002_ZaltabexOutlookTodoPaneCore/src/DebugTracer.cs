@@ -88,12 +88,12 @@ namespace Zaltabex.OutlookTodoPane.Core
 		/// <summary>
 		/// Writes to TraceFilePath, which stays empty until EnableTrace has run.
 		/// </summary>
-		public static void WriteToFile(string ex)
+		public static void WriteToFile(string message)
 		{
 			DelMaxFile();
 			using (var writer = new StreamWriter(TraceFilePath, true))
 			{
-				writer.WriteLine(ex);
+				writer.WriteLine(message);
 			}
 		}
 		private static void DelMaxFile()

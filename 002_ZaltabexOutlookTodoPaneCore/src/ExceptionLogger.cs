@@ -53,12 +53,12 @@ namespace Zaltabex.OutlookTodoPane.Core
 			DebugTracer.Trace(builder.ToString());
 		}
 
-		public static void Log(string ex)
+		public static void Log(string message)
 		{
 			DelMaxFile();
 			using (var writer = new StreamWriter(GetFLogFilePath(), true))
 			{
-				writer.WriteLine(ex);
+				writer.WriteLine(message);
 			}
 			
 		}

@@ -122,8 +122,7 @@ namespace DevExpress.Utils.Menu
             var strip = new ContextMenuStrip();
             foreach (var item in Items)
             {
-                var i = item;
-                strip.Items.Add(i.Caption, null, (s, e) => i.OnClick());
+                strip.Items.Add(item.Caption, null, (s, e) => item.OnClick());
             }
             strip.Closed += (s, e) => owner.BeginInvoke(new Action(strip.Dispose));
             strip.Show(owner, location);

@@ -63,7 +63,7 @@ namespace Microsoft.Office.Interop.Outlook
                     item.Subject = ie.GetAttribute("subject");
                     item.Categories = ie.HasAttribute("categories") ? ie.GetAttribute("categories") : null;
                     item.Body = ie.InnerText.Trim();
-                    item.CreationTime = item.LastModificationTime = Date(A(ie, "created")) ?? DateTime.Today.AddDays(-7);
+                    item.CreationTime = item.LastModificationTime = Date(Attr(ie, "created")) ?? DateTime.Today.AddDays(-7);
                     folder.items.Add(item);
                 }
                 LoadFolders(store, folder, fe, folderPath);
@@ -72,34 +72,34 @@ namespace Microsoft.Office.Interop.Outlook
 
         static ItemBase Item(XmlElement e)
         {
-            bool complete = A(e, "complete") == "true";
+            bool complete = Attr(e, "complete") == "true";
             if (e.Name == "task")
                 return new TaskItemImpl
                 {
-                    DueDate = Date(A(e, "due")), PercentComplete = complete ? 100 : int.Parse(A(e, "percent") ?? "0"),
+                    DueDate = Date(Attr(e, "due")), PercentComplete = complete ? 100 : int.Parse(Attr(e, "percent") ?? "0"),
                     Complete = complete, DateCompleted = complete ? DateTime.Now : (DateTime?)null
                 };
             if (e.Name == "mail")
                 return new MailItemImpl
                 {
-                    SenderName = A(e, "from"), ReceivedTime = Date(A(e, "received")) ?? DateTime.Now, Flagged = A(e, "flag") != null,
-                    TaskDueDate = Date(A(e, "flag")), TaskSubject = A(e, "task"), FlagCompleteTime = complete ? DateTime.Now : (DateTime?)null
+                    SenderName = Attr(e, "from"), ReceivedTime = Date(Attr(e, "received")) ?? DateTime.Now, Flagged = Attr(e, "flag") != null,
+                    TaskDueDate = Date(Attr(e, "flag")), TaskSubject = Attr(e, "task"), FlagCompleteTime = complete ? DateTime.Now : (DateTime?)null
                 };
-            bool allDay = A(e, "allDay") == "true";
-            var start = Date(A(e, "start")).Value;
+            bool allDay = Attr(e, "allDay") == "true";
+            var start = Date(Attr(e, "start")).Value;
             var a = new AppointmentItemImpl
             {
-                Start = allDay ? start.Date : start, AllDayEvent = allDay, Location = A(e, "location"), IsConflict = A(e, "conflict") == "true",
-                BusyStatus = A(e, "busy") == null ? OlBusyStatus.olBusy : Enum<OlBusyStatus>("ol", A(e, "busy"))
+                Start = allDay ? start.Date : start, AllDayEvent = allDay, Location = Attr(e, "location"), IsConflict = Attr(e, "conflict") == "true",
+                BusyStatus = Attr(e, "busy") == null ? OlBusyStatus.olBusy : Enum<OlBusyStatus>("ol", Attr(e, "busy"))
             };
-            a.End = Date(A(e, "end")) ?? (allDay ? a.Start.AddDays(1) : a.Start.AddMinutes(30));
-            var every = Regex.Match(A(e, "every") ?? "", @"^(\d+)([dw])$");
+            a.End = Date(Attr(e, "end")) ?? (allDay ? a.Start.AddDays(1) : a.Start.AddMinutes(30));
+            var every = Regex.Match(Attr(e, "every") ?? "", @"^(\d+)([dw])$");
             if (every.Success)
-                a.Pattern = new RecurrencePatternImpl { Master = a, IntervalDays = int.Parse(every.Groups[1].Value) * (every.Groups[2].Value == "w" ? 7 : 1), Until = Date(A(e, "until")) };
+                a.Pattern = new RecurrencePatternImpl { Master = a, IntervalDays = int.Parse(every.Groups[1].Value) * (every.Groups[2].Value == "w" ? 7 : 1), Until = Date(Attr(e, "until")) };
             return a;
         }
 
-        static string A(XmlElement e, string name) => e.HasAttribute(name) ? e.GetAttribute(name) : null;
+        static string Attr(XmlElement e, string name) => e.HasAttribute(name) ? e.GetAttribute(name) : null;
         static T Enum<T>(string prefix, string value) => (T)System.Enum.Parse(typeof(T), value.StartsWith("ol") ? value : prefix + value, true);
 
         /// <summary>"+2 10:30" = in two days at 10:30; "-1" = yesterday 0:00; else an absolute date.</summary>
