@@ -61,7 +61,7 @@ namespace Microsoft.Office.Interop.Outlook
                     item.Saved = true;
                     item.EntryID = Ids.Make("00000000", folder.EntryID + "#" + folder.items.Count);
                     item.Subject = ie.GetAttribute("subject");
-                    item.Categories = ie.HasAttribute("categories") ? ie.GetAttribute("categories") : null;
+                    item.Categories = Attr(ie, "categories");
                     item.Body = ie.InnerText.Trim();
                     item.CreationTime = item.LastModificationTime = Date(Attr(ie, "created")) ?? DateTime.Today.AddDays(-7);
                     folder.items.Add(item);
